@@ -409,7 +409,6 @@ public class MenuScript : MonoBehaviour {
 	}
 	
 	public virtual void IAPFailedBuy(){
-		BuyingIAP=false;
 		IAPFailed=true;
 		StartCoroutine(IAPFailedCor());
 	}

@@ -1,0 +1,177 @@
+// The maps (scenes 1-9: one small park for all), the custom-map scene (10) and the prefabs the game spawns there.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    const int GroundLayer = 0, PlayerLayer = 8, RagDollLayer = 9, CopingLayer = 12, CustomParkLayer = 13;
+
+    static void MakeGamePrefabs()
+    {
+        PtsPfb = Prefab("ptsPrefab");
+        PtsPfb.AddComponent<GUIText>();
+        PtsPfb.AddComponent<GuiTextScript>();
+
+        TrannyPfb = Prefab("TrannyPfb");
+        Box(TrannyPfb, new Vector3(1, 0.5f, 0.5f), Vector3.zero, true);
+        TrannyPfb.AddComponent<TrannyScript>();
+
+        MainCamPfb = Prefab("MainCamPfb");
+        MainCamPfb.tag = "MainCamera";
+        MainCamPfb.AddComponent<Camera>();
+        MainCamPfb.AddComponent<SmoothFollow>();
+        Child("BalanceFront", Child("BalanceMeter", MainCamPfb.transform, new Vector3(0, -0.3f, 1)).transform, Vector3.zero);
+
+        RagDollPfb = Prefab("RagDollPfb");
+        RagDollPfb.layer = RagDollLayer;
+        RiderModel(RagDollPfb.transform);
+        PartObjects(RagDollPfb.transform, BodyParts);
+        PartObjects(RagDollPfb.transform, SteerParts);
+        Child("Eyes", RagDollPfb.transform, new Vector3(0, 1.6f, 0.1f));
+        Transform rig = RagDollPfb.transform.Find("rig");
+        Transform root = rig.Find("root");
+        GameObject hips = Child("ORG-hips", root, Vector3.zero);
+        hips.AddComponent<Rigidbody>();
+        Box(hips, new Vector3(0.4f, 0.4f, 0.4f), Vector3.zero, false);
+        Transform chest = Child("ORG-chest", Child("ORG-spine", hips.transform, new Vector3(0, 0.2f, 0)).transform, new Vector3(0, 0.3f, 0)).transform;
+        Child("Eyes", Child("ORG-neck", chest, new Vector3(0, 0.3f, 0)).transform, new Vector3(0, 0.1f, 0.1f));
+        Child("ORG-upper_arm_L", Child("ORG-shoulder_L", chest, new Vector3(-0.2f, 0.2f, 0)).transform, Vector3.zero);
+        Child("ORG-upper_arm_R", Child("ORG-shoulder_R", chest, new Vector3(0.2f, 0.2f, 0)).transform, Vector3.zero);
+        Child("ORG-thigh_L", hips.transform, new Vector3(-0.1f, -0.1f, 0));
+        Child("ORG-thigh_R", hips.transform, new Vector3(0.1f, -0.1f, 0));
+        foreach (string bone in new[] { "MCH-hips_rh_ns_ch", "MCH-hips_rh_ns_ch_001", "MCH-shoulder_rh_ns_ch_L", "MCH-shoulder_rh_ns_ch_R", "DEF-hips" })
+        {
+            Child(bone, root, Vector3.zero);
+        }
+        GameObject scooter = Child("Scooter", rig, Vector3.zero);
+        scooter.AddComponent<Rigidbody>();
+        Box(scooter, new Vector3(0.2f, 0.2f, 0.8f), Vector3.zero, false);
+        Child("ScootBody_0", scooter.transform, Vector3.zero);
+        Child("ScootSteer_0", scooter.transform, new Vector3(0, 0.5f, 0.3f));
+
+        PlayerPfb = Prefab("PlayerPfb");
+        PlayerPfb.layer = PlayerLayer;
+        Rigidbody body = PlayerPfb.AddComponent<Rigidbody>();
+        body.mass = 70;
+        Box(PlayerPfb, new Vector3(0.4f, 1.6f, 0.8f), new Vector3(0, 0.26f, 0), false);
+        GameObject sounds = Child("Sounds", PlayerPfb.transform, Vector3.zero);
+        SoundScript sound = sounds.AddComponent<SoundScript>();
+        sound.OneSounds = new[] { sounds.AddComponent<AudioSource>(), sounds.AddComponent<AudioSource>(), sounds.AddComponent<AudioSource>(), sounds.AddComponent<AudioSource>() };
+        sound.DriveSound = sounds.AddComponent<AudioSource>();
+        sound.SlideSound = sounds.AddComponent<AudioSource>();
+        GameObject model = Child("NewScooter2", Child("SaltoObj", PlayerPfb.transform, Vector3.zero).transform, new Vector3(0, -0.54f, 0));
+        RiderModel(model.transform);
+        PartObjects(model.transform, BodyParts);
+        PartObjects(model.transform, SteerParts);
+        Animator anim = model.AddComponent<Animator>();
+        anim.DefaultState = "SitIdle";
+        GameObject bikeRail = Child("BikeRail", PlayerPfb.transform, new Vector3(0, -0.45f, 0));
+        Box(bikeRail, new Vector3(0.2f, 0.2f, 0.8f), Vector3.zero, true);
+
+        PlayerScript player = PlayerPfb.AddComponent<PlayerScript>();
+        player.GroundMask = (1 << GroundLayer) | (1 << CustomParkLayer);
+        player.Model = model.transform;
+        player.SlopeObj = Child("SlopeObj", PlayerPfb.transform, new Vector3(0, -0.1f, 0.3f)).transform;
+        player.EyeTransform = Child("Eyes", model.transform, new Vector3(0, 1.6f, 0.1f)).transform;
+        player.UnHoodedShirts = new[] { model.transform.Find("Chest-Tee").gameObject, model.transform.Find("Chest-Tank").gameObject };
+        player.ptsPrefab = PtsPfb;
+        player.RagDollPfb = RagDollPfb;
+        player.BalanceMeterPos = new[] { new Vector3(0, -0.3f, 1), new Vector3(0, -0.4f, 1) };
+        player.BalanceMeterEul = new[] { Vector3.zero, new Vector3(0, 0, 90) };
+        TrickTables(player);
+        player.TrickTextures = Texs("Trick", 8);
+        player.CircleHighLight = Texs("CircleHighLight", 6);
+        player.SelectText = Tex("Select");
+        player.JumpCircle1Text = Tex("JumpCircle1");
+        player.JumpCircle2Text = Tex("JumpCircle2");
+        player.JumpCircle3Text = Tex("JumpCircle3");
+        player.JumpCircle4Text = Tex("JumpCircle4");
+        player.FlipForwTexture = Tex("FlipForw");
+        player.FlipBackTexture = Tex("FlipBack");
+        player.JumpTexture = Tex("Jump");
+        player.SpecialTexture = Tex("Special");
+        player.SpecialSelect = Tex("SpecialSelect");
+        player.ForwText = Tex("Forw");
+        player.BackText = Tex("Back");
+        player.LeftText = Tex("Left");
+        player.RightText = Tex("Right");
+        player.Man1Text = Tex("Manual1");
+        player.Man2Text = Tex("Manual2");
+        player.DropDownText = Tex("DropDown");
+    }
+
+    // Placeholder trick tables: state and trick names by number; the doubled tricks name the trick they double.
+    static void TrickTables(PlayerScript player)
+    {
+        int[] doubles = { 12, 0, 13, 4, 14, 7, 15, 3, 16, 2, 17, 5, 30, 27, 47, 43, 48, 44, 49, 45, 50, 46 };
+        player.TrickStateNames = new string[51];
+        player.TrickNames = new string[51];
+        player.TrickPoints = new int[51];
+        player.IsGrab = new bool[51];
+        for (int i = 0; i < 51; i++)
+        {
+            player.TrickStateNames[i] = "Trick" + i;
+            player.TrickNames[i] = "Trick " + i;
+            player.TrickPoints[i] = 100 + 10 * i;
+            player.IsGrab[i] = (i > 7 && i < 12) || (i > 17 && i < 26) || (i > 30 && i < 43);
+        }
+        for (int i = 0; i < doubles.Length; i += 2)
+        {
+            player.TrickNames[doubles[i]] = doubles[i + 1].ToString();
+        }
+    }
+
+    static void BuildMap(int index)
+    {
+        GameObject light = new GameObject("Directional light");
+        light.AddComponent<Light>();
+        GameObject spawn = new GameObject("SpawnPos");
+        if (index > 9) return;
+        spawn.transform.position = new Vector3(0, 0.6f, -20);
+
+        Box(new GameObject("Ground"), new Vector3(200, 1, 200), new Vector3(0, -0.5f, 0), false);
+        GameObject kicker = Box(new GameObject("Kicker"), new Vector3(4, 1, 4), Vector3.zero, false);
+        kicker.transform.position = new Vector3(-15, -0.2f, 0);
+        kicker.transform.eulerAngles = new Vector3(-20, 0, 0);
+
+        GameObject quarter = new GameObject("QuarterPipe");
+        quarter.transform.position = new Vector3(0, 0, 40);
+        GameObject wall = Box(Child("Wall", quarter.transform, new Vector3(0, 1.5f, 1)), new Vector3(8, 0.5f, 4), Vector3.zero, false);
+        wall.transform.localEulerAngles = new Vector3(-60, 0, 0);
+        GameObject coping = Child("Coping", quarter.transform, new Vector3(0, 3.2f, 2));
+        coping.layer = CopingLayer;
+        coping.transform.localEulerAngles = new Vector3(0, 180, 0);
+        Box(coping, new Vector3(8, 0.4f, 0.4f), Vector3.zero, true);
+        coping.AddComponent<CopingScript>();
+
+        GameObject rail = new GameObject("Rail");
+        rail.transform.position = new Vector3(15, 0.4f, 0);
+        Box(rail, new Vector3(0.1f, 0.1f, 10), Vector3.zero, true);
+        rail.AddComponent<RailScript>();
+
+        GameObject dropIn = new GameObject("DropIn");
+        dropIn.transform.position = new Vector3(-30, 3, 30);
+        Box(dropIn, new Vector3(2, 1, 2), Vector3.zero, true);
+        dropIn.AddComponent<DropInScript>();
+
+        GameObject skate = new GameObject("SKATE-Parent");
+        SkateParentScript spots = skate.AddComponent<SkateParentScript>();
+        for (int s = 0; s < 4; s++)
+        {
+            GameObject spot = Child("Spot" + (s + 1), skate.transform, new Vector3(-10 + 10 * s, 0.6f, -10));
+            SKATEScript tricks = spot.AddComponent<SKATEScript>();
+            tricks.AllTricks = new[] {
+                new[] { "180 ", "", "" }, new[] { "360 ", "", "" }, new[] { "Flip ", "", "" },
+                new[] { "180 ", "180 ", "" }, new[] { "540 ", "", "" } };
+            spots.SkateSpots[s] = spot.transform;
+        }
+    }
+
+    static GameObject Box(GameObject go, Vector3 size, Vector3 center, bool trigger)
+    {
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        box.center = center;
+        box.isTrigger = trigger;
+        return go;
+    }
+}

@@ -1,0 +1,43 @@
+// Runs the game as the host does: a fresh data folder, scene 0 built by the host's code, typed commands.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+    protected readonly string Data = Path.Combine(Path.GetTempPath(), "scooter-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Game.Start(Data);
+    }
+
+    // Runs the command lines and returns what they printed.
+    protected string Run(params string[] lines)
+    {
+        StringWriter output = new StringWriter();
+        foreach (string line in lines) Game.Command(line, output);
+        return output.ToString();
+    }
+
+    protected string Screen()
+    {
+        return Run("screen");
+    }
+
+    protected GuiRecord Drawn(string text)
+    {
+        return EngineHost.Drawn.FirstOrDefault(r => r.Text == text);
+    }
+
+    // Starts the game again on the same data folder, as a restart of the host does.
+    protected void Restart()
+    {
+        Game.Start(Data);
+        Run("frames 10");
+    }
+}
