@@ -5,7 +5,6 @@ public static partial class Scenes
 {
     static void Editor(CreateCostumMapScript editor)
     {
-        if (Ramps == null) MakeEditorPrefabs();
         editor.MenuSkybox = Mat("MenuSky");
         editor.ZoomInTexture = Tex("ZoomIn");
         editor.ZoomOutTexture = Tex("ZoomOut");

@@ -129,9 +129,9 @@ public static partial class Scenes
         spawn.transform.position = new Vector3(0, 0.6f, -20);
 
         Box(new GameObject("Ground"), new Vector3(200, 1, 200), new Vector3(0, -0.5f, 0), false);
-        GameObject kicker = Box(new GameObject("Kicker"), new Vector3(4, 1, 4), Vector3.zero, false);
-        kicker.transform.position = new Vector3(-15, -0.2f, 0);
-        kicker.transform.eulerAngles = new Vector3(-20, 0, 0);
+        GameObject kicker = Box(new GameObject("Kicker"), new Vector3(4, 1, 8), Vector3.zero, false);
+        kicker.transform.position = new Vector3(0, -0.2f, -5);
+        kicker.transform.eulerAngles = new Vector3(-25, 0, 0);
 
         GameObject quarter = new GameObject("QuarterPipe");
         quarter.transform.position = new Vector3(0, 0, 40);

@@ -9,6 +9,7 @@ public static partial class Scenes
     public static GameObject MenuToMapPfb, AdPfb, PlayerPfb, MainCamPfb, RagDollPfb, TrannyPfb, PtsPfb, StartPosPfb;
     public static GameObject[] Ramps, Parks, ParksIndoor, Terrains;
     static Dictionary<string, Material> Materials;
+    static List<GameObject> Made;
 
     static readonly string[][] Items = {
         new[] { "Hat", "Cap", "Beanie", "Bandana" },
@@ -29,6 +30,7 @@ public static partial class Scenes
     public static void MakePrefabs()
     {
         Materials = new Dictionary<string, Material>();
+        Made = new List<GameObject>();
         AdPfb = Prefab("AdPfb");
         AdPfb.AddComponent<NJAdScript>();
         MakeGamePrefabs();
@@ -51,6 +53,8 @@ public static partial class Scenes
         m.LevelUpIcon = Tex("LevelUp");
         m.AdBreakTexture = Tex("AdBreak");
         m.RewAdIcon = Tex("RewardedAd");
+        MakeEditorPrefabs();
+        foreach (GameObject prefab in Made) EngineHost.MakePrefab(prefab);
     }
 
     static void BuildMenu()
@@ -185,9 +189,12 @@ public static partial class Scenes
         return parts;
     }
 
+    // A prefab's root: it leaves the scene (MakePrefab) once MakePrefabs has built its whole hierarchy.
     static GameObject Prefab(string name)
     {
-        return EngineHost.MakePrefab(new GameObject(name));
+        GameObject go = new GameObject(name);
+        Made.Add(go);
+        return go;
     }
 
     static GameObject Child(string name, Transform parent, Vector3 localPosition)
