@@ -35,7 +35,7 @@ public static class Game
                 Frames(Int(a, 1, 1));
                 break;
             case "click":
-                GuiRecord button = EngineHost.Drawn.Find(r => r.Enabled && r.Kind == "Button" && r.Text == rest);
+                GuiRecord button = EngineHost.Drawn.Find(r => r.Enabled && r.Kind == "Button" && r.Text.Trim() == rest);
                 if (button == null) output.WriteLine("no enabled button \"" + rest + "\"");
                 else ClickAt(button.Rect.center.x, button.Rect.center.y);
                 break;

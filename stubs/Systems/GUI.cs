@@ -138,11 +138,12 @@ namespace UnityEngine
         public string Text;
         public Rect Rect;
         public bool Enabled;
+        public bool Texture;
 
         public override string ToString()
         {
             var c = CultureInfo.InvariantCulture;
-            string label = Text != null && Text.StartsWith("<") && Text.EndsWith(">") ? Text : "\"" + Text + "\"";
+            string label = Texture ? "<" + Text + ">" : "\"" + Text + "\"";
             return Kind + " " + label + " (" + Rect.x.ToString("0.#", c) + ", " + Rect.y.ToString("0.#", c) + ", "
                 + Rect.width.ToString("0.#", c) + ", " + Rect.height.ToString("0.#", c) + ")" + (Enabled ? "" : " disabled");
         }
@@ -235,14 +236,18 @@ namespace UnityEngine
 
         static bool Under(Rect s, Vector2 p) { return s.Contains(p) && (clips.Count == 0 || clips[clips.Count - 1].Contains(p)); }
 
+        // A texture's name is recorded between "<" and ">"; it becomes the record's Text with Texture set.
         static Rect Record(string kind, string text, Rect r)
         {
             Rect s = ToScreen(r);
-            if (Visible(s)) current.Add(new GuiRecord { Kind = kind, Text = text ?? "", Rect = s, Enabled = enabled });
+            bool texture = text != null && text.StartsWith(TexMark, System.StringComparison.Ordinal);
+            if (texture) text = text.Substring(TexMark.Length);
+            if (Visible(s)) current.Add(new GuiRecord { Kind = kind, Text = text ?? "", Rect = s, Enabled = enabled, Texture = texture });
             return s;
         }
 
-        static string TexText(Texture t) { return "<" + (t ? t.name : "") + ">"; }
+        const string TexMark = "\u0001";
+        static string TexText(Texture t) { return TexMark + (t ? t.name : ""); }
         static string ContentText(GUIContent c)
         {
             if (c == null) return "";
