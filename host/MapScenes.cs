@@ -137,15 +137,16 @@ public static partial class Scenes
         quarter.transform.position = new Vector3(0, 0, 40);
         GameObject wall = Box(Child("Wall", quarter.transform, new Vector3(0, 1.5f, 1)), new Vector3(8, 0.5f, 4), Vector3.zero, false);
         wall.transform.localEulerAngles = new Vector3(-60, 0, 0);
-        GameObject coping = Child("Coping", quarter.transform, new Vector3(0, 3.2f, 2));
+        Box(Child("Deck", quarter.transform, new Vector3(0, 1.6f, 7)), new Vector3(8, 3.2f, 8), Vector3.zero, false);
+        GameObject coping = Child("Coping", quarter.transform, new Vector3(0, 3.4f, 2));
         coping.layer = CopingLayer;
         coping.transform.localEulerAngles = new Vector3(0, 180, 0);
-        Box(coping, new Vector3(8, 0.4f, 0.4f), Vector3.zero, true);
+        Box(coping, new Vector3(8, 1.5f, 2), Vector3.zero, true);
         coping.AddComponent<CopingScript>();
 
         GameObject rail = new GameObject("Rail");
-        rail.transform.position = new Vector3(15, 0.4f, 0);
-        Box(rail, new Vector3(0.1f, 0.1f, 10), Vector3.zero, true);
+        rail.transform.position = new Vector3(0, 0.4f, 22);
+        Box(rail, new Vector3(0.1f, 0.1f, 10), new Vector3(0, 0, 5), true);
         rail.AddComponent<RailScript>();
 
         GameObject dropIn = new GameObject("DropIn");

@@ -2093,6 +2093,7 @@ public class PlayerScript : MonoBehaviour
                 if (Vector3.Distance(_transform.position, SlidePos) > SlideDist)
                 {
                     ForceStopSlide();
+                    return;
                 }
 
 
