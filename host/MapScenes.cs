@@ -158,7 +158,7 @@ public static partial class Scenes
         SkateParentScript spots = skate.AddComponent<SkateParentScript>();
         for (int s = 0; s < 4; s++)
         {
-            GameObject spot = Child("Spot" + (s + 1), skate.transform, new Vector3(-10 + 10 * s, 0.6f, -10));
+            GameObject spot = Child("Spot" + (s + 1), skate.transform, new Vector3(0, 0.6f, -20));
             SKATEScript tricks = spot.AddComponent<SKATEScript>();
             tricks.AllTricks = new[] {
                 new[] { "180 ", "", "" }, new[] { "360 ", "", "" }, new[] { "Flip ", "", "" },
