@@ -13,6 +13,7 @@ public abstract class GameTest
 
     protected GameTest()
     {
+        Billing.Store.PayForTest(false);
         Game.Start(Data);
     }
 
@@ -34,10 +35,23 @@ public abstract class GameTest
         return EngineHost.Drawn.FirstOrDefault(r => r.Text == text);
     }
 
-    // Starts the game again on the same data folder, as a restart of the host does.
-    protected void Restart()
+    protected bool Shows(string text)
     {
+        return EngineHost.Drawn.Any(r => r.Text.Contains(text));
+    }
+
+    // Sets saved progress, then starts the game again on the same data folder, as a restart of the host does.
+    protected void Restart(Action before = null)
+    {
+        if (before != null) before();
         Game.Start(Data);
         Run("frames 10");
     }
+
+    protected static T Find<T>(string name) where T : Component
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    protected static PlayerScript Player { get { return Find<PlayerScript>("PlayerPfb(Clone)"); } }
 }
