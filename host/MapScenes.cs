@@ -64,8 +64,8 @@ public static partial class Scenes
         PartObjects(model.transform, SteerParts);
         Animator anim = model.AddComponent<Animator>();
         anim.DefaultState = "SitIdle";
-        GameObject bikeRail = Child("BikeRail", PlayerPfb.transform, new Vector3(0, -0.45f, 0));
-        Box(bikeRail, new Vector3(0.2f, 0.2f, 0.8f), Vector3.zero, true);
+        GameObject bikeRail = Child("BikeRail", PlayerPfb.transform, new Vector3(0, -0.55f, 0));
+        Box(bikeRail, new Vector3(0.2f, 0.3f, 0.8f), Vector3.zero, true);
 
         PlayerScript player = PlayerPfb.AddComponent<PlayerScript>();
         player.GroundMask = (1 << GroundLayer) | (1 << CustomParkLayer);
