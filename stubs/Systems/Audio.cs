@@ -1,19 +1,9 @@
 // Part of the stand-in for the Unity engine: audio holds its values only; nothing is heard.
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        public float length;
-    }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         bool m_Playing, m_Paused;
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
@@ -21,13 +11,10 @@ namespace UnityEngine
         public void Stop() { m_Playing = false; m_Paused = false; }
         public void Pause() { m_Paused = true; }
         public void UnPause() { m_Paused = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public static class AudioListener
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 }

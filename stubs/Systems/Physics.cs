@@ -1,16 +1,13 @@
 // Part of the stand-in for the Unity engine: plain physics. BoxColliders are oriented boxes; Raycast hits
 // them (nearest first, by layer mask); Rigidbodies move by velocity with gravity (no collision response);
-// trigger boxes send OnTriggerEnter/Stay/Exit when they start/keep/stop overlapping a rigidbody's collider.
+// trigger boxes send OnTriggerEnter/Exit when they start/stop overlapping a rigidbody's collider.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
     public struct LayerMask
     {
         int m_Mask;
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
     }
@@ -21,7 +18,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         // As in Unity: the rigidbody's transform when the collider belongs to one, else the collider's.
         public Transform transform
         {
@@ -76,59 +72,25 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public float mass = 1f;
-        public float drag = 0f;
-        public float angularDrag = 0.05f;
-        public bool useGravity = true;
         public bool isKinematic;
         public Vector3 velocity;
         public Vector3 angularVelocity;   // rad/s, world space
         public Vector3 centerOfMass;
 
         // Unity applies a Force over one fixed step of 0.02 s.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        public void AddForce(Vector3 force)
         {
-            if (isKinematic) return;
-            float m = mass > 0f ? mass : 1f;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force / m * 0.02f; break;
-                case ForceMode.Acceleration: velocity += force * 0.02f; break;
-                case ForceMode.Impulse: velocity += force / m; break;
-                default: velocity += force; break;
-            }
+            if (!isKinematic) velocity += force / mass * 0.02f;
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { AddForce(force, mode); }
+        public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers = false;
-        public const int DefaultRaycastLayers = ~4;   // everything but "Ignore Raycast"
-        public const int AllLayers = ~0;
+        static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
-        // ---- Raycast ----
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        { RaycastHit h; return Cast(origin, direction, out h, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        { RaycastHit h; return Cast(origin, direction, out h, maxDistance, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-        { RaycastHit h; return Cast(origin, direction, out h, maxDistance, layerMask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        { return Cast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        { return Cast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         { return Cast(origin, direction, out hitInfo, maxDistance, layerMask); }
-        public static bool Raycast(Ray ray)
-        { RaycastHit h; return Cast(ray.origin, ray.direction, out h, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, float maxDistance)
-        { RaycastHit h; return Cast(ray.origin, ray.direction, out h, maxDistance, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        { return Cast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        { return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         { return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
 
@@ -142,7 +104,7 @@ namespace UnityEngine
             foreach (BoxCollider box in Colliders())
             {
                 if (((1 << box.gameObject.layer) & layerMask) == 0) continue;
-                if (box.isTrigger && !queriesHitTriggers) continue;
+                if (box.isTrigger) continue;
                 float t; Vector3 n;
                 if (RayBox(origin, dir, box, out t, out n) && t <= best)
                 {
@@ -216,9 +178,7 @@ namespace UnityEngine
             for (int i = 0; i < bodies.Count; i++)
             {
                 Rigidbody rb = bodies[i];
-                if (rb.useGravity) rb.velocity += gravity * dt;
-                if (rb.drag > 0f) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
-                if (rb.angularDrag > 0f) rb.angularVelocity *= Mathf.Clamp01(1f - rb.angularDrag * dt);
+                rb.velocity += gravity * dt;
                 Transform t = rb.transform;
                 t.position = poses[i].Item1 + rb.velocity * dt;
                 float w = rb.angularVelocity.magnitude;
@@ -261,9 +221,9 @@ namespace UnityEngine
             s_pairs = now;
             foreach (var p in now)
             {
-                string m = Has(prev, p) ? "OnTriggerStay" : "OnTriggerEnter";
-                Send(p.Item1, p.Item2, m);
-                Send(p.Item2, p.Item1, m);
+                if (Has(prev, p)) continue;
+                Send(p.Item1, p.Item2, "OnTriggerEnter");
+                Send(p.Item2, p.Item1, "OnTriggerEnter");
             }
             foreach (var p in prev)
             {
