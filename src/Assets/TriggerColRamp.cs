@@ -10,7 +10,7 @@ public class TriggerColRamp : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        if (!col.transform.root.tag.Equals("Ramps") || col.transform.root == transform.root)
+        if (!col.transform.root.gameObject.tag.Equals("Ramps") || col.transform.root == transform.root)
         {
             return;
         }

@@ -13,10 +13,8 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.tr; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         internal override string GetName() { return owner != null ? owner.name : base.GetName(); }
         internal override void SetName(string value) { if (owner != null) owner.name = value; else base.SetName(value); }
-        public bool CompareTag(string t) { return owner.tag == t; }
 
         // hooks for the other stand-in parts
         internal virtual void OnAddedToObject() { }   // after AddComponent put it on its object
@@ -27,25 +25,16 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && owner != null && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -54,7 +43,6 @@ namespace UnityEngine
 
         internal override void ResetForClone() { awoken = false; started = false; }
 
-        public static void print(object message) { Debug.Log(message); }
 
         // ---- coroutines ----
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutineNamed(routine, null); }
@@ -93,7 +81,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in EngineHost.coroutines) if (c.owner == this && c.stack.Count > 0 && c.stack[0] == routine) c.done = true;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in EngineHost.coroutines) if (c.owner == this) c.done = true;
@@ -101,10 +88,6 @@ namespace UnityEngine
 
         // ---- Invoke ----
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return EngineHost.invokes.Exists(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => i.owner == this && i.method == methodName); }
     }
 
     public class YieldInstruction { }

@@ -47,10 +47,10 @@ namespace UnityEngine
             activeScene = -1;
             inFrame = false;
             QuitRequested = false;
-            Time.timeD = 0; Time.realTimeD = 0; Time.timeScaleValue = 1f;
-            Time.deltaTimeValue = 0f; Time.unscaledDeltaTimeValue = 0f; Time.frameCountValue = 0;
+            Time.timeD = 0; Time.timeScaleValue = 1f;
+            Time.deltaTimeValue = 0f; Time.frameCountValue = 0;
             Input.Clear();
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
+            Screen.sleepTimeout = 0;
             Application.dataPath = persistentDataPath;
             Directory.CreateDirectory(persistentDataPath);
             PlayerPrefs.Load();
@@ -104,8 +104,6 @@ namespace UnityEngine
         static void RunFrame()
         {
             Time.frameCountValue++;
-            Time.unscaledDeltaTimeValue = FrameTime;
-            Time.realTimeD += FrameTime;
             Time.deltaTimeValue = FrameTime * Time.timeScaleValue;
             Time.timeD += Time.deltaTimeValue;
             Input.BeginFrame();

@@ -42,7 +42,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return tr; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return activeSelfFlag; } }
         public bool activeInHierarchy
@@ -50,7 +49,6 @@ namespace UnityEngine
             get { return activeSelfFlag && (tr.parentTr == null || tr.parentTr.gameObject.activeInHierarchy); }
         }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -104,33 +102,11 @@ namespace UnityEngine
                 if (!c.destroyed && c is T) list.Add((T)(object)c);
             return list.ToArray();
         }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            Component[] all = GetComponentsInChildren(type, includeInactive);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        public Component[] GetComponentsInChildren(Type type)
         {
             var list = new List<Component>();
-            CollectInChildren(this, type, includeInactive, list);
+            CollectInChildren(this, type, false, list);
             return list.ToArray();
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            var list = new List<Component>();
-            CollectInChildren(this, typeof(T), includeInactive, list);
-            var result = new T[list.Count];
-            for (int i = 0; i < result.Length; i++) result[i] = (T)(object)list[i];
-            return result;
         }
         static void CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> list)
         {

@@ -7,35 +7,29 @@ namespace UnityEngine
     public static class Time
     {
         internal static double timeD;
-        internal static double realTimeD;
         internal static float timeScaleValue = 1f;
         internal static float deltaTimeValue;
-        internal static float unscaledDeltaTimeValue;
         internal static int frameCountValue;
 
         public static float time { get { return (float)timeD; } }
         public static float deltaTime { get { return deltaTimeValue; } }
-        public static float unscaledDeltaTime { get { return unscaledDeltaTimeValue; } }
-        public static float realtimeSinceStartup { get { return (float)realTimeD; } }
         public static float timeScale
         {
             get { return timeScaleValue; }
             set { if (value < 0f) throw new ArgumentException("Time.timeScale can't be negative"); timeScaleValue = value; }
         }
-        public static int frameCount { get { return frameCountValue; } }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static int sleepTimeout;
     }
 
     public static class Application
@@ -49,11 +43,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { EngineHost.LogException(exception); }
     }
 }

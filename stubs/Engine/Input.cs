@@ -8,11 +8,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public static class Input
@@ -59,13 +56,10 @@ namespace UnityEngine
             float v;
             return axes.TryGetValue(axisName, out v) ? v : 0f;
         }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
         public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static bool anyKey { get { return held.Count > 0 || mouseHeld; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || mouseDown; } }
     }
 
     public enum KeyCode
