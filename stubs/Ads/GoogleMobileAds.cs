@@ -32,8 +32,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; } = "";
-        public double Amount { get; set; }
     }
 
     public class AdSize
@@ -41,7 +39,7 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize Banner = new AdSize();
     }
 
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { TopLeft }
 
     internal static class NoFill
     {
