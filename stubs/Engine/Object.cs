@@ -44,7 +44,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             EngineHost.QueueDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineHost.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -55,41 +54,16 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)CloneObject(original, null, null, null, false);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)CloneObject(original, position, rotation, null, false);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)CloneObject(original, position, rotation, parent, false);
-        }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)CloneObject(original, null, null, parent, false);
-        }
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)CloneObject(original, null, null, parent, instantiateInWorldSpace);
+            return (T)CloneObject(original, position, rotation);
         }
 
-        static Object CloneObject(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldStays)
+        static Object CloneObject(Object original, Vector3 position, Quaternion rotation)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject;
             if (srcGo == null && original is Component) srcGo = ((Component)original).gameObject;
-            if (srcGo == null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.instanceId = ++nextId;
-                copy.destroyed = false;
-                copy.objName = original.objName + "(Clone)";
-                return copy;
-            }
-
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var srcObjects = new List<GameObject>();
             Collect(srcGo, srcObjects);
@@ -130,13 +104,8 @@ namespace UnityEngine
             var root = (GameObject)map[srcGo];
             root.SetName(srcGo.name + "(Clone)");
             EngineHost.Register(root, true);
-            if (parent != null)
-            {
-                if (position.HasValue || worldStays) root.tr.SetParent(parent, true);
-                else root.tr.SetParent(parent, false);
-            }
-            if (position.HasValue) root.tr.position = position.Value;
-            if (rotation.HasValue) root.tr.rotation = rotation.Value;
+            root.tr.position = position;
+            root.tr.rotation = rotation;
             foreach (Object o in map.Values)
             {
                 var c = o as Component;
