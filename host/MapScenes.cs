@@ -1,4 +1,6 @@
 // The maps (scenes 1-9: one small park for all), the custom-map scene (10) and the prefabs the game spawns there.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -64,6 +66,7 @@ public static partial class Scenes
         PartObjects(model.transform, SteerParts);
         Animator anim = model.AddComponent<Animator>();
         anim.DefaultState = "SitIdle";
+        RiderController(anim);
         GameObject bikeRail = Child("BikeRail", PlayerPfb.transform, new Vector3(0, -0.55f, 0));
         Box(bikeRail, new Vector3(0.2f, 0.3f, 0.8f), Vector3.zero, true);
 
@@ -99,10 +102,12 @@ public static partial class Scenes
         player.DropDownText = Tex("DropDown");
     }
 
+    // The doubled tricks, each before the trick it doubles (PointsForTrick's pairs).
+    static readonly int[] Doubles = { 12, 0, 13, 4, 14, 7, 15, 3, 16, 2, 17, 5, 30, 27, 47, 43, 48, 44, 49, 45, 50, 46 };
+
     // Placeholder trick tables: state and trick names by number; the doubled tricks name the trick they double.
     static void TrickTables(PlayerScript player)
     {
-        int[] doubles = { 12, 0, 13, 4, 14, 7, 15, 3, 16, 2, 17, 5, 30, 27, 47, 43, 48, 44, 49, 45, 50, 46 };
         player.TrickStateNames = new string[51];
         player.TrickNames = new string[51];
         player.TrickPoints = new int[51];
@@ -112,12 +117,69 @@ public static partial class Scenes
             player.TrickStateNames[i] = "Trick" + i;
             player.TrickNames[i] = "Trick " + i;
             player.TrickPoints[i] = 100 + 10 * i;
-            player.IsGrab[i] = (i > 7 && i < 12) || (i > 17 && i < 26) || (i > 30 && i < 43);
+            player.IsGrab[i] = i == 1 || i == 6 || (i > 7 && i < 12) || (i > 17 && i < 26) || (i > 30 && i < 43);
         }
-        for (int i = 0; i < doubles.Length; i += 2)
+        for (int i = 0; i < Doubles.Length; i += 2)
         {
-            player.TrickNames[doubles[i]] = doubles[i + 1].ToString();
+            player.TrickNames[Doubles[i]] = Doubles[i + 1].ToString();
         }
+    }
+
+    // The rider's controller: its transitions and "Trick"-tagged states (the asset is not in the repo).
+    // The code doesn't pin which value leads to which trick state; the choice made here, by TrickStateNames' index:
+    // Trick 1-8 -> 0-7, 9-12 -> 26-29, 13-16 -> 43-46 (1 and 6, keys 2 and 7, are the grabs, see IsGrab);
+    // Slide 1-4 -> 8-11, 5-10 -> 20-25, 11-16 -> 33-38; Manual 1, 2 -> 18, 19; WallRide 1, -1, 2, -2 -> 39-42.
+    // A trick key held past TrickLength goes to the trick's doubled state and back.
+    const float TrickLength = 0.5f;
+
+    static void RiderController(Animator anim)
+    {
+        string[] ground = { "SitIdle", "Regular", "Fakie", "Jump", "SketchyLeft", "SketchyRight", "SketchyFakieLeft", "SketchyFakieRight" };
+        var tricks = new List<string>();
+        var grinds = new List<string> { "Fly" };
+        var list = new List<AnimatorTransition>
+        {
+            Go(ground, "Fly", 1, "Fly"),
+            Go(new[] { "Fly", "DropDownLeft", "DropDownRight" }, "Fly", 0, "SitIdle"),
+            Go(new[] { "Trick18", "Trick19" }, "Manual", 0, "SitIdle"),
+        };
+        for (int v = 1; v <= 16; v++)
+        {
+            int trick = v <= 8 ? v - 1 : v <= 12 ? v + 17 : v + 30;
+            list.Add(Go(new[] { "Fly" }, "Trick", v, "Trick" + trick));
+            tricks.Add("Trick" + trick);
+            int twice = Array.IndexOf(Doubles, trick);
+            if (twice > 0)
+            {
+                string doubled = "Trick" + Doubles[twice - 1];
+                list.Add(Go(new[] { "Trick" + trick }, "Trick", v, doubled, TrickLength));
+                list.Add(Go(new[] { doubled }, "Trick", v, "Trick" + trick, TrickLength));
+                tricks.Add(doubled);
+            }
+            grinds.Add("Trick" + (v <= 4 ? v + 7 : v <= 10 ? v + 15 : v + 22));
+        }
+        for (int v = 1; v <= 16; v++)
+        {
+            list.Add(Go(grinds.ToArray(), "Slide", v, grinds[v]));
+        }
+        string[] walls = { "Trick39", "Trick40", "Trick41", "Trick42" };
+        list.Add(Go(new[] { "Fly" }, "WallRide", 1, walls[0]));
+        list.Add(Go(new[] { "Fly" }, "WallRide", -1, walls[1]));
+        list.Add(Go(new[] { "Fly" }, "WallRide", 2, walls[2]));
+        list.Add(Go(new[] { "Fly" }, "WallRide", -2, walls[3]));
+        list.Add(Go(tricks.ToArray(), "Trick", 0, "Fly"));
+        list.Add(Go(grinds.GetRange(1, 16).ToArray(), "Slide", 0, "Fly"));
+        list.Add(Go(walls, "WallRide", 0, "Fly"));
+        string[] onGround = Array.FindAll(ground, s => s != "Jump");
+        list.Add(Go(onGround, "Manual", 1, "Trick18"));
+        list.Add(Go(onGround, "Manual", 2, "Trick19"));
+        anim.Transitions = list.ToArray();
+        anim.TrickTagged = tricks.ToArray();
+    }
+
+    static AnimatorTransition Go(string[] from, string parameter, int value, string to, float exitTime = 0)
+    {
+        return new AnimatorTransition { From = from, Parameter = parameter, Value = value, To = to, ExitTime = exitTime };
     }
 
     static void BuildMap(int index)

@@ -54,7 +54,7 @@ public class GrindTests : GameTest
         Assert.Equal(1f, PlayerPrefs.GetFloat("Chal2"));
         Run("frames 9000", "click Continue", "frames 300", "click Back to menu", "frames 5", "click More..", "click Challenges", "frames 1");
         Assert.True(Shows("Land a 720 degree spin") && Shows("Challenges Completed 1/25"));
-        Assert.Equal(2150, PlayerPrefs.GetInt("AccPoints"));
+        Assert.Equal(2312, PlayerPrefs.GetInt("AccPoints"));
     }
 
     [Fact]
@@ -65,7 +65,7 @@ public class GrindTests : GameTest
         Run("axis 0 1 120", "axis 1 0 40", "frames 40");
         Assert.True(Shows("Trick Landed!") && Shows("Trick 2/5"));
         Run("click Next");
-        for (int i = 0; i < 5; i++) Run("key Space 20", "frames 200");
+        for (int i = 0; i < 5; i++) Run("key Space 20", "key Alpha1 60", "frames 200");
         Assert.True(Shows("Game Over..") && Shows("Completed 1/20 Tricks") && Shows("You beat your own S-K-A-T-E score!"));
         Assert.Equal(1, PlayerPrefs.GetInt("SkateScoreMap1"));
         Run("click Continue", "frames 300");

@@ -27,6 +27,16 @@ public class RideTests : GameTest
     }
 
     [Fact]
+    public void ATrickKeyHeldInTheAirLandsWithTheTricksPoints()
+    {
+        Run("frames 10", "click Play Map", "frames 5", "axis 0 1 120", "frames 10", "key Alpha1 40");
+        Assert.True(Shows("Double Trick 0"));
+        Run("frames 60");
+        Assert.True(Player.Grounded && Player.Model.gameObject.activeSelf);
+        Assert.NotNull(Drawn("200"));
+    }
+
+    [Fact]
     public void SpaceChargesAndJumps()
     {
         Run("frames 10", "click Play Map", "frames 20");
