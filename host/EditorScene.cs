@@ -19,7 +19,7 @@ public static partial class Scenes
         editor.Ramp2Mat = Mat("Ramp2");
         editor.RampTextures = Texs("RampTex", 6);
         GameObject showPark = new GameObject("ShowPark");
-        showPark.transform.position = new Vector3(300, 30, 270);
+        showPark.transform.position = new Vector3(300, 30, 230);
         showPark.transform.eulerAngles = new Vector3(45, 0, 0);
         GameObject showSurround = new GameObject("ShowSurroundings");
         showSurround.transform.position = new Vector3(300, 20, 220);

@@ -137,6 +137,9 @@ public static partial class Scenes
         menu.AdSkin = new GUISkin();
         menu.NewGamePic = Texs("NewGame", 2);
         menu.NoAdsIcon = Tex("NoAds");
+        // The promos' store addresses are not in the repo: placeholders made from the games' names.
+        menu.NewGameLinkAndroid = "https://play.google.com/store/apps/details?id=scooter.fe3d2";
+        menu.NewGame2LinkAndroid = "https://play.google.com/store/apps/details?id=sl.scooter";
         menu.NewIconRound = Tex("NewGameIcon");
         menu.NewIconRound2 = Tex("NewGameIcon2");
         menu.NewGameFullPageAd = Tex("NewGameAd");

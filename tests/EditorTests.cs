@@ -31,6 +31,9 @@ public class EditorTests : GameTest
         Assert.Null(Drawn("RedRing"));
         Run("click Accept", "frames 1");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ramps").Length);
+        Run("click Bank", "click EditRampsIcon", "click Delete", "clickat 640 360", "frames 2");
+        Assert.Null(Drawn("RedRing"));
+        Assert.True(Drawn("Accept").Enabled);
     }
 
     [Fact]

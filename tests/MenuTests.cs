@@ -176,6 +176,8 @@ public class MenuTests : GameTest
         Assert.Equal(50000, PlayerPrefs.GetInt("AccPoints"));
         Assert.Equal(3f, PlayerPrefs.GetFloat("Chal1"));
         Assert.NotNull(Drawn("Level 3(+2)"));
+        Run("click More..", "click Challenges", "frames 1");
+        Assert.True(Shows("Challenges Completed 3/25"));
     }
 
     [Fact]

@@ -8,6 +8,11 @@ public class TriggerColRamp : MonoBehaviour
 {
     List<Collider> Touching = new List<Collider>();
 
+    public virtual void Start()
+    {
+        transform.root.SendMessage("RampSet", true, SendMessageOptions.DontRequireReceiver);
+    }
+
     public virtual void OnTriggerEnter(Collider col)
     {
         if (!col.transform.root.gameObject.tag.Equals("Ramps") || col.transform.root == transform.root)

@@ -262,11 +262,11 @@ public class MenuScript : MonoBehaviour {
 		ChallengeBoard[2] = (int)PlayerPrefs.GetFloat("Chal2");
 		ChallengeBoard[3] = (int)PlayerPrefs.GetFloat("Chal3");
 		ChallengeBoard[4] = (int)PlayerPrefs.GetFloat("Chal4");
-		ChallengesCompleted=ChallengeBoard[0]+ChallengeBoard[1]+ChallengeBoard[2]+ChallengeBoard[3]+ChallengeBoard[4];
 		
 		if(AccumulatedPoints == 0){//In case playerprefs are deleted for this app, all the data will be attempted to be gained from data file
 			BackupCheckForData();
 		}
+		ChallengesCompleted=ChallengeBoard[0]+ChallengeBoard[1]+ChallengeBoard[2]+ChallengeBoard[3]+ChallengeBoard[4];
 		
 		yield return null; //Wait just so function AllowSleep and AllowControl can run in MenuToMap before destroyed.
 		

@@ -312,7 +312,7 @@ public class MenuToMap : MonoBehaviour
 
         }
 
-        if ((GameMode == 2) && (TimePlayed > AdShowAfter))
+        if ((GameMode == 2) && (TimePlayed > AdShowAfter) && (!AdsRemoved) && (Commercial))
         {
             StartCoroutine(FreeModePause(0.2f));
         }
