@@ -57,6 +57,7 @@ public static class Game
                 EngineHost.SetKey(key, true);
                 Frames(Int(a, 2, 1));
                 EngineHost.SetKey(key, false);
+                Frames(1);
                 break;
             case "axis":
                 EngineHost.SetAxis("Horizontal", Num(a, 1));
@@ -75,13 +76,13 @@ public static class Game
         return !EngineHost.QuitRequested;
     }
 
+    // Press, release (a Button fires on it), then one frame drawn after what the release did.
     static void ClickAt(float x, float y)
     {
         EngineHost.SetMouse(true, x, y);
-        EngineHost.Click(x, y);
         Frames(1);
         EngineHost.SetMouse(false, x, y);
-        Frames(1);
+        Frames(2);
     }
 
     static float Num(string[] a, int i)

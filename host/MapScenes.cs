@@ -137,7 +137,9 @@ public static partial class Scenes
         quarter.transform.position = new Vector3(0, 0, 40);
         GameObject wall = Box(Child("Wall", quarter.transform, new Vector3(0, 1.5f, 1)), new Vector3(8, 0.5f, 4), Vector3.zero, false);
         wall.transform.localEulerAngles = new Vector3(-60, 0, 0);
-        Box(Child("Deck", quarter.transform, new Vector3(0, 1.6f, 7)), new Vector3(8, 3.2f, 8), Vector3.zero, false);
+        Box(Child("Deck", quarter.transform, new Vector3(0, 1.6f, 4)), new Vector3(8, 3.2f, 2), Vector3.zero, false);
+        GameObject back = Box(Child("BackRamp", quarter.transform, new Vector3(0, 1.475f, 5.71f)), new Vector3(8, 0.5f, 3.7f), Vector3.zero, false);
+        back.transform.localEulerAngles = new Vector3(60, 0, 0);
         GameObject coping = Child("Coping", quarter.transform, new Vector3(0, 3.4f, 2));
         coping.layer = CopingLayer;
         coping.transform.localEulerAngles = new Vector3(0, 180, 0);
@@ -150,8 +152,8 @@ public static partial class Scenes
         rail.AddComponent<RailScript>();
 
         GameObject dropIn = new GameObject("DropIn");
-        dropIn.transform.position = new Vector3(-30, 3, 30);
-        Box(dropIn, new Vector3(2, 1, 2), Vector3.zero, true);
+        dropIn.transform.position = new Vector3(0, 3.8f, 45.5f);
+        Box(dropIn, new Vector3(8, 1.2f, 1.2f), Vector3.zero, true);
         dropIn.AddComponent<DropInScript>();
 
         GameObject skate = new GameObject("SKATE-Parent");

@@ -8,6 +8,15 @@ public class GrindTests : GameTest
     // From the menu: ride the line of the park to the quarter pipe's coping, crouched (Space) for a vert air.
     static readonly string[] ToTheCoping = { "frames 10", "click Play Map", "frames 5", "axis 0 1 320" };
 
+    // The five tricks of each S-C-O-O-T spot, from a standstill there: a 180 off the kicker, a 360 and a Flip in a vert
+    // air, "180 180" (a charged jump turning 180 onto the rail, then a 180 hop landed back on it), a 540 in a vert air.
+    static readonly string[][] SpotTricks = {
+        new[] { "axis 0 1 120", "axis 1 0 40", "frames 40" },
+        new[] { "axis 0 1 320", "key Space 20", "axis 1 0 50", "frames 60" },
+        new[] { "axis 0 1 320", "key Space 20", "key Y 1", "frames 140" },
+        new[] { "axis 0 1 204", "key Space 20", "axis 1 0 24", "frames 31", "key Space 1", "axis 1 0 16", "frames 80" },
+        new[] { "axis 0 1 320", "key Space 20", "axis 1 0 80", "frames 40" } };
+
     static SoundScript Sounds { get { return Player.transform.Find("Sounds").GetComponent<SoundScript>(); } }
 
     [Fact]
@@ -46,6 +55,16 @@ public class GrindTests : GameTest
     }
 
     [Fact]
+    public void OverTheTrannyTheDropInTakesTheRiderDownTheBackRamp()
+    {
+        Run(ToTheCoping);
+        Run("frames 120");
+        Assert.True(Player.Grounded && Player.transform.position.z > 47 && Player.transform.forward.z > 0.99f);
+        Run("frames 9000");
+        Assert.True(Shows("Times fallen down") && Drawn("0\r\n\r\n0\r\n\r\n0\r\n\r\n0") != null);
+    }
+
+    [Fact]
     public void ASpinOfFiveHundredFortyCompletesTheSpinChallenge()
     {
         Run(ToTheCoping);
@@ -72,6 +91,20 @@ public class GrindTests : GameTest
         Assert.True(Shows("XP earned: 200"));
         Run("click Back to menu", "frames 5");
         Assert.True(Shows("S-C-O-O-T 1/20"));
+    }
+
+    [Fact]
+    public void ScootIsWonWhenAllTwentyTricksAreLanded()
+    {
+        Run("frames 10", Scoot, "click Play Map", "frames 5");
+        for (int i = 0; i < 20; i++)
+        {
+            if (i > 0) Run("click Next");
+            Run("axis 0 -1 30");
+            Run(SpotTricks[i % 5]);
+        }
+        Assert.True(Shows("Congratulations! You won!") && Shows("Completed 20/20 Tricks"));
+        Assert.Equal(20, PlayerPrefs.GetInt("SkateScoreMap1"));
     }
 
     [Fact]

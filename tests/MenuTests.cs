@@ -86,7 +86,8 @@ public class MenuTests : GameTest
     {
         Run("frames 10", "click More..", "click Customize Scooter", "click Scooter Parts", "click >", "click Back");
         Assert.Equal(1, PlayerPrefs.GetInt("PartsBody"));
-        Run("click Scooter Colors", "click Wheels", "clickat 300 400", "click Accept");
+        Run("click Scooter Colors", "click Pegs", "click Accept", "click Wheels", "clickat 300 400", "click Accept");
+        Assert.Equal("RGBA(1.000, 1.000, 1.000, 1.000)", PlayerPrefs.GetString("PegsCol"));
         Assert.Equal("RGBA(1.000, 0.500, 0.000, 1.000)", PlayerPrefs.GetString("WheelCol"));
     }
 
@@ -161,7 +162,7 @@ public class MenuTests : GameTest
     {
         Run("frames 10", "click More..", "click Options", "key Escape", "frames 1");
         Assert.NotNull(Drawn("Customize Rider"));
-        Run("key Escape", "frames 1", "key Escape", "frames 1", "click Cancel");
+        Run("key Escape", "key Escape", "click Cancel");
         Assert.True(Drawn("Play Map").Enabled);
         Run("key Escape", "frames 1");
         Assert.False(Game.Command("click Exit Game", TextWriter.Null));

@@ -29,9 +29,8 @@ public class RideTests : GameTest
     [Fact]
     public void SpaceChargesAndJumps()
     {
-        Run("frames 10", "click Play Map", "frames 20");
-        Game.Command("key Space 20", System.IO.TextWriter.Null);
-        Assert.True(Player.JumpCharge < 0.7f);
+        Run("frames 10", "click Play Map", "frames 20", "key Space 20");
+        Assert.True(Player.GetComponent<Rigidbody>().velocity.y > 4);
         Run("frames 10");
         Assert.False(Player.Grounded);
         Assert.Equal(1f, Player.JumpCharge);

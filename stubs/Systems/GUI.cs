@@ -1,6 +1,6 @@
 // Part of the stand-in for the Unity engine: immediate-mode GUI (GUI, GUISkin, GUIStyle, Event, GUIText).
-// Every draw call of a frame is recorded for the host (EngineHost.Drawn); a click the host queues
-// (EngineHost.Click) is consumed by the first enabled Button under it in the next frame.
+// Every draw call of a frame is recorded for the host (EngineHost.Drawn). As Unity's hotControl, the enabled
+// control under the mouse when button 0 goes down owns that press until its release; no other control reacts.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -78,21 +78,17 @@ namespace UnityEngine
 
         // ---- frame state ----
         static List<GuiRecord> current = new List<GuiRecord>();
-        internal static bool hasPendingClick, hasClick;
-        internal static Vector2 pendingClick, click;
         static readonly List<Vector2> offsets = new List<Vector2>();   // translation stack (scroll views)
         static readonly List<Rect> clips = new List<Rect>();           // screen-space clip rects
-        static int sliderIndex, hotSlider = -1;
+        static int controlIndex, hotControl = -1;
 
         internal static void BeginFrame()
         {
             current = new List<GuiRecord>();
             offsets.Clear(); clips.Clear();
-            hasClick = hasPendingClick; click = pendingClick; hasPendingClick = false;
             enabled = true;
             color = Color.white;
-            sliderIndex = 0;
-            if (!Input.GetMouseButton(0)) hotSlider = -1;
+            controlIndex = 0;
         }
 
         internal static void EndFrame()
@@ -110,16 +106,15 @@ namespace UnityEngine
             }
             EngineHost.Drawn = current;
             current = new List<GuiRecord>();
-            hasClick = false;
+            if (!Input.GetMouseButton(0)) hotControl = -1;
         }
 
         internal static void Reset()
         {
             current = new List<GuiRecord>();
             EngineHost.Drawn = new List<GuiRecord>();
-            hasPendingClick = hasClick = false;
             offsets.Clear(); clips.Clear();
-            hotSlider = -1; sliderIndex = 0;
+            hotControl = -1; controlIndex = 0;
             enabled = true;
             color = Color.white;
             s_skin = null;
@@ -151,6 +146,14 @@ namespace UnityEngine
             return s;
         }
 
+        // True while the control owns the press; it takes it when the mouse goes down over it while enabled.
+        static bool Owns(Rect s)
+        {
+            int id = controlIndex++;
+            if (enabled && Input.GetMouseButtonDown(0) && hotControl < 0 && Under(s, MouseGui())) hotControl = id;
+            return hotControl == id;
+        }
+
         static string Name(Texture t) { return t ? t.name : ""; }
 
         public static void Label(Rect position, string text) { Record("Label", text, position); }
@@ -165,40 +168,33 @@ namespace UnityEngine
             Record("DrawTexture", image.name, position, true);
         }
 
-        // ---- Button: true once for the queued click that falls in it while enabled ----
+        // ---- Button: true once, when the press it owns is released over it ----
         static bool DoButton(Rect position, string text, bool texture)
         {
             Rect s = Record("Button", text, position, texture);
-            if (enabled && hasClick && Under(s, click)) { hasClick = false; return true; }
-            return false;
+            return Owns(s) && Input.GetMouseButtonUp(0) && Under(s, MouseGui());
         }
         public static bool Button(Rect position, string text) { return DoButton(position, text, false); }
         public static bool Button(Rect position, string text, GUIStyle style) { return DoButton(position, text, false); }
         public static bool Button(Rect position, Texture image) { return DoButton(position, Name(image), true); }
         public static bool Button(Rect position, Texture image, GUIStyle style) { return DoButton(position, Name(image), true); }
 
-        // ---- RepeatButton: true while mouse button 0 is held inside it ----
+        // ---- RepeatButton: true while the press it owns is over it ----
         static bool DoRepeatButton(Rect position, string text, bool texture)
         {
             Rect s = Record("RepeatButton", text, position, texture);
-            return enabled && Input.GetMouseButton(0) && Under(s, MouseGui());
+            return Owns(s) && Under(s, MouseGui());
         }
         public static bool RepeatButton(Rect position, string text) { return DoRepeatButton(position, text, false); }
         public static bool RepeatButton(Rect position, Texture image) { return DoRepeatButton(position, Name(image), true); }
 
-        // ---- HorizontalSlider: follows the held mouse's x once grabbed inside its rect ----
+        // ---- HorizontalSlider: follows the mouse's x while it owns the press ----
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
         {
-            int id = sliderIndex++;
             Rect s = ToScreen(position);
-            if (enabled && Input.GetMouseButton(0))
+            if (Owns(s) && s.width > 0f)
             {
-                Vector2 m = MouseGui();
-                if (hotSlider < 0 && Under(s, m)) hotSlider = id;
-                if (hotSlider == id && s.width > 0f)
-                {
-                    value = leftValue + (rightValue - leftValue) * Mathf.Clamp01((m.x - s.x) / s.width);
-                }
+                value = leftValue + (rightValue - leftValue) * Mathf.Clamp01((MouseGui().x - s.x) / s.width);
             }
             Record("HorizontalSlider", value.ToString("0.###", CultureInfo.InvariantCulture), position);
             return value;
@@ -224,13 +220,6 @@ namespace UnityEngine
     {
         // What the last completed frame drew, in drawing order (GUITexts last).
         public static List<GuiRecord> Drawn = new List<GuiRecord>();
-
-        // Queues one click at a GUI point (top-left origin); the next frame's first enabled Button under it takes it.
-        public static void Click(float guiX, float guiY)
-        {
-            GUI.pendingClick = new Vector2(guiX, guiY);
-            GUI.hasPendingClick = true;
-        }
 
         static partial void ResetSystems()
         {

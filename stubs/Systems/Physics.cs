@@ -72,10 +72,17 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public float mass = 1f;
-        public bool isKinematic;
+        bool m_IsKinematic;
         public Vector3 velocity;
         public Vector3 angularVelocity;   // rad/s, world space
         public Vector3 centerOfMass;
+
+        // As in the engine, a body made kinematic stops: its velocity and angular velocity are zeroed.
+        public bool isKinematic
+        {
+            get { return m_IsKinematic; }
+            set { m_IsKinematic = value; if (value) velocity = angularVelocity = Vector3.zero; }
+        }
 
         // Unity applies a Force over one fixed step of 0.02 s.
         public void AddForce(Vector3 force)
