@@ -226,7 +226,7 @@ public static partial class Scenes
             SKATEScript tricks = spot.AddComponent<SKATEScript>();
             tricks.AllTricks = new[] {
                 new[] { "180 ", "", "" }, new[] { "360 ", "", "" }, new[] { "Flip ", "", "" },
-                new[] { "180 ", "180 ", "" }, new[] { "540 ", "", "" } };
+                new[] { "Trick 8", "180 ", "Trick 10" }, new[] { "540 ", "", "" } };
             spots.SkateSpots[s] = spot.transform;
         }
     }

@@ -9,12 +9,12 @@ public class GrindTests : GameTest
     static readonly string[] ToTheCoping = { "frames 10", "click Play Map", "frames 5", "axis 0 1 320" };
 
     // The five tricks of each S-C-O-O-T spot, from a standstill there: a 180 off the kicker, a 360 and a Flip in a vert
-    // air, "180 180" (a charged jump turning 180 onto the rail, then a 180 hop landed back on it), a 540 in a vert air.
+    // air, a grind (a charged jump onto the rail), a 180 hop and the grind it lands back on, a 540 in a vert air.
     static readonly string[][] SpotTricks = {
         new[] { "axis 0 1 120", "axis 1 0 40", "frames 40" },
         new[] { "axis 0 1 320", "key Space 20", "axis 1 0 50", "frames 60" },
         new[] { "axis 0 1 320", "key Space 20", "key Y 1", "frames 140" },
-        new[] { "axis 0 1 204", "key Space 20", "axis 1 0 24", "frames 31", "key Space 1", "axis 1 0 16", "frames 80" },
+        new[] { "axis 0 1 204", "key Space 20", "frames 55", "key Space 1", "axis 1 0 16", "frames 80" },
         new[] { "axis 0 1 320", "key Space 20", "axis 1 0 80", "frames 40" } };
 
     static SoundScript Sounds { get { return Player.transform.Find("Sounds").GetComponent<SoundScript>(); } }
@@ -61,7 +61,7 @@ public class GrindTests : GameTest
         Run("frames 120");
         Assert.True(Player.Grounded && Player.transform.position.z > 47 && Player.transform.forward.z > 0.99f);
         Run("frames 9000");
-        Assert.True(Shows("Times fallen down") && Drawn("0\r\n\r\n0\r\n\r\n0\r\n\r\n0") != null);
+        Assert.True(Shows("Times fallen down") && Drawn("0\r\n\r\n324\r\n\r\n1\r\n\r\n0") != null);
     }
 
     [Fact]
