@@ -49,10 +49,6 @@ public static partial class Scenes
         editor.SurroundingsPics = new[] { Tex("Day"), Tex("Evening") };
         editor.ParkSizePics = new[] { Tex("Small"), Tex("Medium"), Tex("Large") };
         editor.RampMaterialPics = new[] { Tex("Wood"), Tex("Concrete"), Tex("Metal") };
-        editor.ButtonFrame = Tex("ButtonFrame");
-        editor.ButtonFrame2 = Tex("ButtonFrame2");
-        editor.ButtonFrame3 = Tex("ButtonFrame3");
-        editor.ButtonFrame4 = Tex("ButtonFrame4");
         editor.SaveIcon = Tex("Save");
         editor.ExitIcon = Tex("Exit");
         editor.BackIcon = Tex("Back");

@@ -1,4 +1,4 @@
-// The host's side of the engine: starts the game on a data folder and runs the typed commands of DESIGN.md.
+// The host's side of the engine: starts the game on a data folder and runs the typed commands of README.md.
 using System;
 using System.Globalization;
 using System.IO;
@@ -6,8 +6,6 @@ using UnityEngine;
 
 public static class Game
 {
-    const float Frame = 1f / 60f;
-
     public static void Start(string dataFolder)
     {
         EngineHost.Reset(dataFolder);

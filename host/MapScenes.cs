@@ -81,7 +81,6 @@ public static partial class Scenes
         player.BalanceMeterPos = new[] { new Vector3(0, -0.3f, 1), new Vector3(0, -0.4f, 1) };
         player.BalanceMeterEul = new[] { Vector3.zero, new Vector3(0, 0, 90) };
         TrickTables(player);
-        player.TrickTextures = Texs("Trick", 8);
         player.CircleHighLight = Texs("CircleHighLight", 6);
         player.SelectText = Tex("Select");
         player.JumpCircle1Text = Tex("JumpCircle1");
@@ -90,7 +89,6 @@ public static partial class Scenes
         player.JumpCircle4Text = Tex("JumpCircle4");
         player.FlipForwTexture = Tex("FlipForw");
         player.FlipBackTexture = Tex("FlipBack");
-        player.JumpTexture = Tex("Jump");
         player.SpecialTexture = Tex("Special");
         player.SpecialSelect = Tex("SpecialSelect");
         player.ForwText = Tex("Forw");

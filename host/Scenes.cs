@@ -43,7 +43,6 @@ public static partial class Scenes
         m.greytext = Tex("grey");
         m.yeltext = Tex("yellow");
         m.blacktext = Tex("black");
-        m.PauseText = Tex("Pause");
         m.ItemNamesEnabled = new string[] { "", "", "", "", "", "", "", "", "", "" };
         m.PlayerPfb = PlayerPfb;
         m.MainCamPfb = MainCamPfb;
@@ -83,7 +82,6 @@ public static partial class Scenes
         menu.bluetext = Tex("blue");
         menu.FiveStars = Tex("FiveStars");
         menu.CheckBoxYes = Tex("CheckBoxYes");
-        menu.BackArrow = Tex("BackArrow");
         menu.SkillNames = new[] { "Jump", "Vert Air", "Spin", "Balance", "Speed", "Flip" };
         menu.MenuToMapPfb = MenuToMapPfb;
         menu.AllTips = new[] {
@@ -134,9 +132,7 @@ public static partial class Scenes
         menu.PlayGUITextures = Texs("PlayGUI", 10);
         menu.GUIColors = new[] { Color.white, Color.yellow, Color.green, Color.cyan, Color.red, Color.magenta, Color.blue, Color.black, Color.gray, new Color(1f, 0.5f, 0f) };
         menu.CustomSkin = new GUISkin();
-        menu.AdSkin = new GUISkin();
         menu.NewGamePic = Texs("NewGame", 2);
-        menu.NoAdsIcon = Tex("NoAds");
         // The promos' store addresses are not in the repo: placeholders made from the games' names.
         menu.NewGameLinkAndroid = "https://play.google.com/store/apps/details?id=scooter.fe3d2";
         menu.NewGame2LinkAndroid = "https://play.google.com/store/apps/details?id=sl.scooter";

@@ -25,11 +25,6 @@ public abstract class GameTest
         return output.ToString();
     }
 
-    protected string Screen()
-    {
-        return Run("screen");
-    }
-
     protected GuiRecord Drawn(string text)
     {
         return EngineHost.Drawn.FirstOrDefault(r => r.Text == text);

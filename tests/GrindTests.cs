@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -115,8 +114,7 @@ public class GrindTests : GameTest
         Find<MenuToMap>("MenuToMapPfb(Clone)").SkateRecord();
         Assert.Equal(5, PlayerPrefs.GetInt("SkateScoreMap1"));
         Find<MenuToMap>("MenuToMapPfb(Clone)").CalculateWinningsEtc();
-        Run("frames 1");
-        Assert.True(Shows("Trick To Do"));
+        Assert.Equal(0, PlayerPrefs.GetInt("AccPoints"));
     }
 
     [Fact]

@@ -75,9 +75,13 @@ public class RideTests : GameTest
     public void AnOldRecordStandsAndNoPointsMeanNoXP()
     {
         Restart(() => PlayerPrefs.SetInt("HighScoreMap1", 500));
+        int xp = PlayerPrefs.GetInt("AccPoints");
         Run("click Play Map", "frames 9010");
         Assert.True(Shows("Your record is 500"));
         Assert.Equal(500, PlayerPrefs.GetInt("HighScoreMap1"));
+        Run("click Continue", "frames 300");
+        Assert.True(Shows("XP earned: 0"));
+        Assert.Equal(xp, PlayerPrefs.GetInt("AccPoints"));
     }
 
     [Fact]
@@ -106,10 +110,11 @@ public class RideTests : GameTest
         Run("frames 10", FreeRide, FreeRide);
         Run(Kicker180.Skip(1).ToArray());
         Assert.NotNull(Drawn("100"));
-        Run("frames 8400", "frames 200", "key Space 20", "frames 100");
-        Assert.True(Player.Model.gameObject.activeSelf || GameObject.Find("RagDollPfb(Clone)") != null);
+        Run("frames 8600", "key Space 20", "key Alpha1 60");
+        Assert.NotNull(GameObject.Find("RagDollPfb(Clone)"));
+        Run("frames 100");
         Assert.False(Shows("Ad Break!") || Shows("You scored"));
-        Assert.NotNull(Drawn(""));
+        Assert.Equal("", EngineHost.Drawn.First(r => r.Kind == "Label").Text);
     }
 
     [Fact]

@@ -5,6 +5,6 @@ using UnityEngine;
 [System.Serializable]
 public class RampCats
 {
-    public GameObject[] RampsInCat;
-    public Texture2D[] PicsInCat;
+	public GameObject[] RampsInCat;
+	public Texture2D[] PicsInCat;
 }

@@ -26,8 +26,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; }
-        public AdFailedToLoadEventArgs(string message) { Message = message; }
     }
 
     public class Reward : EventArgs
@@ -43,7 +41,7 @@ namespace GoogleMobileAds.Api
 
     internal static class NoFill
     {
-        internal static readonly AdFailedToLoadEventArgs Args = new AdFailedToLoadEventArgs("No fill: ads are not available here.");
+        internal static readonly AdFailedToLoadEventArgs Args = new AdFailedToLoadEventArgs();
     }
 
     public class BannerView

@@ -8,7 +8,6 @@ namespace Billing
 {
     public class PurchaseRequest
     {
-        public string ProductId;
         public bool Paid;
         internal float AnswerAt;
 
@@ -29,7 +28,6 @@ namespace Billing
         public static PurchaseRequest Purchase(string productId)
         {
             PurchaseRequest request = new PurchaseRequest();
-            request.ProductId = productId;
             request.Paid = Paying && Prices.ContainsKey(productId);
             request.AnswerAt = Time.time + 1f;
             return request;

@@ -77,14 +77,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in EngineHost.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineHost.coroutines) if (c.owner == this && c.stack.Count > 0 && c.stack[0] == routine) c.done = true;
-        }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in EngineHost.coroutines) if (c.owner == this) c.done = true;
-        }
 
         // ---- Invoke ----
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
@@ -118,7 +110,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }

@@ -174,7 +174,6 @@ namespace UnityEngine
             if (mb != null && inFrame && c.gameObject.inScene && c.gameObject.activeInHierarchy) Awake(mb);
         }
 
-        // Awake of the scripts of an object that became active (or was instantiated), when in a scene
         // Awake of the scripts of an object that became active or was instantiated (in a scene). Outside a frame
         // (the host building) it waits for the end of the scene build or the next frame, unless forced.
         internal static void AwakeHierarchy(GameObject go, bool force)

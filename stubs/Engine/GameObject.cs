@@ -28,10 +28,6 @@ namespace UnityEngine
             components.Add(tr);
             EngineHost.Register(this, false);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         // copy used by Instantiate: name, tag, layer, active state; no components, not registered
         internal GameObject(GameObject src, bool cloneMarker)
         {
@@ -88,13 +84,6 @@ namespace UnityEngine
                 if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
             return null;
         }
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            foreach (Component c in components)
-                if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
-        }
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -119,7 +108,6 @@ namespace UnityEngine
         // ---- SendMessage ----
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (destroyed || !activeInHierarchy) return;
