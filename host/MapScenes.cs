@@ -133,6 +133,7 @@ public static partial class Scenes
     static void RiderController(Animator anim)
     {
         string[] ground = { "SitIdle", "Regular", "Fakie", "Jump", "SketchyLeft", "SketchyRight", "SketchyFakieLeft", "SketchyFakieRight" };
+        string[] fly = { "Fly" };
         var tricks = new List<string>();
         var grinds = new List<string> { "Fly" };
         var list = new List<AnimatorTransition>
@@ -144,7 +145,7 @@ public static partial class Scenes
         for (int v = 1; v <= 16; v++)
         {
             int trick = v <= 8 ? v - 1 : v <= 12 ? v + 17 : v + 30;
-            list.Add(Go(new[] { "Fly" }, "Trick", v, "Trick" + trick));
+            list.Add(Go(fly, "Trick", v, "Trick" + trick));
             tricks.Add("Trick" + trick);
             int twice = Array.IndexOf(Doubles, trick);
             if (twice > 0)
@@ -161,10 +162,11 @@ public static partial class Scenes
             list.Add(Go(grinds.ToArray(), "Slide", v, grinds[v]));
         }
         string[] walls = { "Trick39", "Trick40", "Trick41", "Trick42" };
-        list.Add(Go(new[] { "Fly" }, "WallRide", 1, walls[0]));
-        list.Add(Go(new[] { "Fly" }, "WallRide", -1, walls[1]));
-        list.Add(Go(new[] { "Fly" }, "WallRide", 2, walls[2]));
-        list.Add(Go(new[] { "Fly" }, "WallRide", -2, walls[3]));
+        int[] wallSides = { 1, -1, 2, -2 };
+        for (int w = 0; w < walls.Length; w++)
+        {
+            list.Add(Go(fly, "WallRide", wallSides[w], walls[w]));
+        }
         list.Add(Go(tricks.ToArray(), "Trick", 0, "Fly"));
         list.Add(Go(grinds.GetRange(1, 16).ToArray(), "Slide", 0, "Fly"));
         list.Add(Go(walls, "WallRide", 0, "Fly"));
