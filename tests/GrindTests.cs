@@ -142,4 +142,13 @@ public class GrindTests : GameTest
         Assert.Equal(1f, PlayerPrefs.GetFloat("Chal0"));
         Assert.Equal(1f, PlayerPrefs.GetFloat("Chal4"));
     }
+
+    [Fact]
+    public void ALandingWithNoPointsCompletesNoCombo()
+    {
+        Run("frames 10", "click Play Map", "frames 5", "key R 1", "axis 0.3 0 150", "axis 0.3 1 100", "axis 0.3 -1 60", "axis 0.3 1 120", "frames 120");
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Chal4"));
+        Run("key Space 10", "frames 100");
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Chal4"));
+    }
 }

@@ -2769,6 +2769,7 @@ public class PlayerScript : MonoBehaviour
         ChallengeManualedFor = 0;
         ChallengeGrabbedFor = 0;
         FlippedThisJump = 0;
+        LastTrickPoints = 0;
     }
 
     float ChallengeManualedFor = 0;
