@@ -60,7 +60,7 @@ public class GrindTests : GameTest
         Run("frames 120");
         Assert.True(Player.Grounded && Player.transform.position.z > 47 && Player.transform.forward.z > 0.99f);
         Run("frames 9000");
-        Assert.True(Shows("Times fallen down") && Drawn("0\r\n\r\n324\r\n\r\n1\r\n\r\n0") != null);
+        Assert.True(Shows("Times fallen down") && Drawn("0\r\n\r\n321\r\n\r\n1\r\n\r\n0") != null);
     }
 
     [Fact]
@@ -72,7 +72,7 @@ public class GrindTests : GameTest
         Assert.Equal(1f, PlayerPrefs.GetFloat("Chal2"));
         Run("frames 9000", "click Continue", "frames 300", "click Back to menu", "frames 5", "click More..", "click Challenges", "frames 1");
         Assert.True(Shows("Land a 720 degree spin") && Shows("Challenges Completed 1/25"));
-        Assert.Equal(2312, PlayerPrefs.GetInt("AccPoints"));
+        Assert.Equal(2310, PlayerPrefs.GetInt("AccPoints"));
     }
 
     [Fact]

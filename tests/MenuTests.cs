@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -164,7 +165,8 @@ public class MenuTests : GameTest
         Assert.NotNull(Drawn("Customize Rider"));
         Run("key Escape", "key Escape", "click Cancel");
         Assert.True(Drawn("Play Map").Enabled);
-        Run("key Escape", "frames 1");
+        Run("key Escape", "frames 1", ModeNext, "clickat 380 600", "frames 1");
+        Assert.NotNull(Drawn("Classic"));
         Assert.False(Game.Command("click Exit Game", TextWriter.Null));
         Assert.True(EngineHost.QuitRequested);
     }
@@ -204,17 +206,26 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ColourStringsAndGuiLayoutRoundTrip()
+    public void ColourStringsAndGuiLayoutRoundTripInACommaLocale()
     {
         Run("frames 10");
         MenuScript menu = Find<MenuScript>("Main Camera");
-        Color colour = new Color(0.25f, 0.5f, 0.75f, 1f);
-        Assert.Equal(colour, menu.StringToColor(colour.ToString()));
-        string layout = PlayerPrefs.GetString("GUIPositions").Replace("0.02,0.38", "0.5,0.25");
-        PlayerPrefs.SetString("GUIPositions", layout);
-        menu.LoadGUI();
-        PlayerPrefs.SetString("GUIPositions", "");
-        menu.SaveGUI();
-        Assert.Equal(layout, PlayerPrefs.GetString("GUIPositions"));
+        CultureInfo was = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Color colour = new Color(0.25f, 0.5f, 0.75f, 1f);
+            Assert.Equal(colour, menu.StringToColor(colour.ToString()));
+            string layout = PlayerPrefs.GetString("GUIPositions").Replace("0.02,0.38", "0.5,0.25");
+            PlayerPrefs.SetString("GUIPositions", layout);
+            menu.LoadGUI();
+            PlayerPrefs.SetString("GUIPositions", "");
+            menu.SaveGUI();
+            Assert.Equal(layout, PlayerPrefs.GetString("GUIPositions"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = was;
+        }
     }
 }

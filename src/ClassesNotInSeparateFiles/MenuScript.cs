@@ -5,6 +5,7 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using System;
+using System.Globalization;
 
 [System.Serializable]
 public class MenuScript : MonoBehaviour {
@@ -616,8 +617,8 @@ public class MenuScript : MonoBehaviour {
 		for(int i = 0;i<PlayGUIPositions.Length;i++){
 			if(i != 0) toSave = toSave + "-";
 			toSave = toSave +
-				PlayGUIPositions[i].x + "," +
-					PlayGUIPositions[i].y;
+				PlayGUIPositions[i].x.ToString(CultureInfo.InvariantCulture) + "," +
+					PlayGUIPositions[i].y.ToString(CultureInfo.InvariantCulture);
 		}
 		
 		PlayerPrefs.SetString("GUIPositions",toSave);
@@ -642,8 +643,8 @@ public class MenuScript : MonoBehaviour {
 		
 		for(int i = 0;i< allPos.Length;i++){
 			string[] onePos = allPos[i].Split( new[] { "," }, StringSplitOptions.None);
-			GUIPos[i].x = float.Parse(onePos[0]);
-			GUIPos[i].y = float.Parse(onePos[1]);
+			GUIPos[i].x = float.Parse(onePos[0], CultureInfo.InvariantCulture);
+			GUIPos[i].y = float.Parse(onePos[1], CultureInfo.InvariantCulture);
 		}
 		for(int i = 0;i< allPos.Length;i++){
 			PlayGUIPositions[i] = GUIPos[i];
@@ -1010,7 +1011,7 @@ public class MenuScript : MonoBehaviour {
 					}
 				}
 			}
-			if(Showing == 0 && !ShowGameModeExpl){
+			if(Showing == 0 && !ShowGameModeExpl && !ShowQuit){
 				
 				if(new Rect(Screen.width * 0.18f ,Screen.height * 0.11f, Screen.width * 0.23f ,Screen.height * 0.13f)
 					.Contains(Input.mousePosition)){
@@ -1547,7 +1548,12 @@ public class MenuScript : MonoBehaviour {
 			}
 			
 			if(ActiveNewAd == 0){
+#if UNITY_ANDROID
 				Application.OpenURL(NewGameLinkAndroid);
+#endif
+#if UNITY_IPHONE
+				Application.OpenURL(NewGameLinkIphone);
+#endif
 			}else{
 #if UNITY_ANDROID
 				
@@ -1627,7 +1633,7 @@ public class MenuScript : MonoBehaviour {
 			
 			GUI.skin.label.fontSize = Mathf.RoundToInt(Screen.width* 0.028f);
 		}
-		GUI.enabled=true;
+		if(!ShowQuit) GUI.enabled=true;
 		
 		if(!AdsRemoved){
 			
@@ -1685,7 +1691,7 @@ public class MenuScript : MonoBehaviour {
 				
 				
 			}
-			GUI.enabled=true;
+			if(!ShowQuit) GUI.enabled=true;
 		}
 		
 		if(ShowNewControls >0){ //To spice things up a little every now and then,
@@ -1978,7 +1984,7 @@ public class MenuScript : MonoBehaviour {
 				LoadHighScoreText();
 			}
 			
-			if(!ShowIAPStore) GUI.enabled = true;
+			if(!ShowQuit && !ShowIAPStore) GUI.enabled = true;
 			GUI.Label(new Rect(Screen.width*0.16f, Screen.height*0.79f, Screen.width*0.27f, Screen.height* 0.15f ),
 				GameModeTitles [CurrentGameMode] );
 			
@@ -2412,7 +2418,6 @@ public class MenuScript : MonoBehaviour {
 				Screen.width * PlayGUISizes[14].x, Screen.height * PlayGUISizes[14].y),"Trick Line");
 			GUI.skin.label.fontSize = Mathf.RoundToInt(Screen.width* 0.028f);
 			
-			tmpTxtAnch =GUI.skin.label.alignment;
 			GUI.skin.label.alignment = TextAnchor.UpperCenter;
 			
 			GUI.Label(new Rect(Screen.width * PlayGUIPositions[15].x,Screen.height * PlayGUIPositions[15].y,
@@ -2857,7 +2862,7 @@ public class MenuScript : MonoBehaviour {
 		
 		Color finale = new Color();
 		for(int i=0 ; i<4 ; i++ ){
-			finale[i] = float.Parse(colVals[i]);
+			finale[i] = float.Parse(colVals[i], CultureInfo.InvariantCulture);
 		}
 		
 		return finale;

@@ -162,7 +162,8 @@ public class MenuToMap : MonoBehaviour
 
 
 
-        Transform Spawn = GameObject.Find("SpawnPos").transform;
+        GameObject SpawnObj = GameObject.Find("SpawnPos");
+        Transform Spawn = SpawnObj ? SpawnObj.transform : null;
         if (Spawn)
         {
             RightPlace = true;
@@ -195,9 +196,9 @@ public class MenuToMap : MonoBehaviour
             Transform Model = player.Find(ModelName);
             for (int i = 0; i < ItemNamesEnabled.Length; i++)
             {
-                if (ItemNamesEnabled[0] == "")
+                if (ItemNamesEnabled[i] == "")
                 {
-                    break;
+                    continue;
                 }
                 Model.Find(ItemNamesEnabled[i]).gameObject.SetActive(true);
             }

@@ -88,6 +88,11 @@ public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
 
   }
 
+  public void HandleRewardBasedVideoFailedToShow(object sender, EventArgs args)
+  {
+    menuToMap.RewardAdFailed();
+  }
+
 	public void RequestRewardBasedVideo(){
 		string AdAppID;
 			
@@ -100,7 +105,7 @@ public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     			this.rewardBasedVideo.OnUserEarnedReward += this.HandleRewardBasedVideoRewarded;
    			this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
 			this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
-				this.rewardBasedVideo.OnAdFailedToShow += this.HandleRewardBasedVideoFailedToLoad;
+				this.rewardBasedVideo.OnAdFailedToShow += this.HandleRewardBasedVideoFailedToShow;
     			AdRequest request = new AdRequest.Builder().AddKeyword("game").Build();
 
     			this.rewardBasedVideo.LoadAd(request);

@@ -2043,6 +2043,7 @@ public class PlayerScript : MonoBehaviour
         if (Time.timeScale == 0)
             return;
 
+        bool PointsGiven = (LockForMove == 1);
         if (LockForMove > 0)
         {
             if (LockForMove == 1)
@@ -2067,7 +2068,8 @@ public class PlayerScript : MonoBehaviour
                 return;
         }
 
-        PointsForTrick();
+        if (!PointsGiven)
+            PointsForTrick();
 
 
         HandleSound();
@@ -2113,8 +2115,10 @@ public class PlayerScript : MonoBehaviour
                         {
                             if (Input.GetTouch(i).phase == TouchPhase.Began) ///FOR  iOS
                             {
+                                Vector2 Pos = Input.GetTouch(i).position;
+                                Pos.y = Screen.height - Pos.y;
                                 Rect DownJump = new Rect(_ScreenWidth * GUIPositions[1].x, _ScreenHeight * GUIPositions[1].y, _ScreenWidth * GUISizes[1].x, _ScreenWidth * GUISizes[1].y);
-                                if (DownJump.Contains(Input.GetTouch(i).position))
+                                if (DownJump.Contains(Pos))
                                 {
                                     DropDown();
                                     return;
@@ -4832,7 +4836,7 @@ public class PlayerScript : MonoBehaviour
             }
             if (Manual == 1)
             {
-                GUI.DrawTexture(new Rect(_ScreenWidth * GUIPositions[9].x, _ScreenHeight * GUIPositions[9].y + (_ScreenWidth * GUISizes[9].x * 0.5f), _ScreenWidth * GUISizes[9].x, _ScreenWidth * GUISizes[9].y * 0.5f), SelectText);
+                GUI.DrawTexture(new Rect(_ScreenWidth * GUIPositions[9].x, _ScreenHeight * GUIPositions[9].y + (_ScreenWidth * GUISizes[9].y * 0.5f), _ScreenWidth * GUISizes[9].x, _ScreenWidth * GUISizes[9].y * 0.5f), SelectText);
             }
 
             GUI.DrawTexture(new Rect(_ScreenWidth * GUIPositions[9].x, _ScreenHeight * GUIPositions[9].y, _ScreenWidth * GUISizes[9].x, _ScreenWidth * GUISizes[9].y), Man1Text);
