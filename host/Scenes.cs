@@ -93,10 +93,10 @@ public static partial class Scenes
             "Every level unlocks more maps." };
         menu.PartsBody = PartObjects(rider.transform, BodyParts);
         menu.PartsSteer = PartObjects(rider.transform, SteerParts);
-        menu.AllCustomizations = new tmpfornow[Items.Length];
+        menu.AllCustomizations = new Customization[Items.Length];
         for (int i = 0; i < Items.Length; i++)
         {
-            menu.AllCustomizations[i] = new tmpfornow();
+            menu.AllCustomizations[i] = new Customization();
             menu.AllCustomizations[i].name = Items[i][0];
             menu.AllCustomizations[i].Custom = custom[i];
         }

@@ -33,7 +33,7 @@ public class MenuScript : MonoBehaviour {
 	public GameObject[] PartsSteer = new GameObject[3];
 	private int ActivePartsSteer;
 	
-	public tmpfornow[] AllCustomizations = new tmpfornow[5];
+	public Customization[] AllCustomizations = new Customization[5];
 	
 	private int[] Selected = new int[7]; //hat,shirt,pants,shoes,helmet&pads
 	

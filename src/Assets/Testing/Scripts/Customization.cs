@@ -2,12 +2,12 @@ using UnityEngine;
 using System;
 
 [Serializable]
-public class tmpfornow
+public class Customization
 {
 	public string name;
 	public Transform[] Custom;
 
-	public tmpfornow()
+	public Customization()
 	{
 		Custom = new Transform[2];
 	}
