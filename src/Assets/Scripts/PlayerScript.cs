@@ -102,7 +102,7 @@ public class PlayerScript : MonoBehaviour
 
     float InAirSince;
     float FlippedThisJump;
-    float FlippedTmp;
+    float HalfFlipsScored;
     string CurTrickName = "";
 
     public Texture2D JumpTexture;
@@ -135,7 +135,7 @@ public class PlayerScript : MonoBehaviour
 
         Anim = (Animator)Model.GetComponent(typeof(Animator));
 
-        FirstPerson = PlayerPrefs.GetInt("IsCamFirstPerson") > 0 ? true : false;
+        FirstPerson = PlayerPrefs.GetInt("IsCamFirstPerson") > 0;
 
         _ScreenWidth = Screen.width;
         _ScreenHeight = Screen.height;
@@ -163,8 +163,7 @@ public class PlayerScript : MonoBehaviour
 
 
         yield return null;
-        Transform Temptrans = GameObject.FindGameObjectWithTag("MainCamera").transform;
-        BalanceMeter = Temptrans.Find("BalanceMeter");
+        BalanceMeter = GameObject.FindGameObjectWithTag("MainCamera").transform.Find("BalanceMeter");
         BalanceFront = BalanceMeter.Find("BalanceFront");
         BalanceMeter.gameObject.SetActive(false);
 
@@ -185,7 +184,6 @@ public class PlayerScript : MonoBehaviour
                 TempGo.SetActive(false);
                 UnHoodedShirts[0].SetActive(true);
             }
-            TempGo = null;
             TempGo = Model.Find("Chest-NewHoodie").gameObject;
             if (TempGo && TempGo.active)
             {
@@ -261,9 +259,8 @@ public class PlayerScript : MonoBehaviour
         MainCam.parent = RagEye;
 
         MainCam.position = RagEye.position;
-        float NewY = MainCam.position.y + 0.15f;
         Vector3 TempPos = MainCam.position;
-        TempPos.y = NewY;
+        TempPos.y += 0.15f;
         MainCam.position = TempPos;
         MainCam.rotation = RagEye.rotation;
     }
@@ -493,16 +490,16 @@ public class PlayerScript : MonoBehaviour
 
         if (!fromramp)
         {
-            Vector3 YestheChoice = from.right;
+            Vector3 SideDir = from.right;
             if (LeftRight < 0)
-            { YestheChoice = (from.right * -1); }
+            { SideDir = (from.right * -1); }
 
 
             Vector3 MyDir = _transform.forward;
-            MyDir.y = YestheChoice.y;
+            MyDir.y = SideDir.y;
             MyDir = MyDir.normalized;
 
-            Angle = Vector3.Angle(MyDir, YestheChoice);
+            Angle = Vector3.Angle(MyDir, SideDir);
             if (Angle > 35)
                 return;
         }
@@ -581,8 +578,7 @@ public class PlayerScript : MonoBehaviour
         LockWantedPos = CollEnd;
         LockForMove = 1;
 
-        float Coll = (from.GetComponent(typeof(BoxCollider)) as BoxCollider).size.x;
-        SlideDist = Coll * 0.5f;
+        SlideDist = (from.GetComponent(typeof(BoxCollider)) as BoxCollider).size.x * 0.5f;
         SlidePos = from.position;
         SlideDist += 1.5f;
 
@@ -1003,18 +999,16 @@ public class PlayerScript : MonoBehaviour
                     int SlideType = Anim.GetInteger("Slide");
                     JumpFrom = 1;
 
-                    float ynewnew = _transform.position.y + 0.2f;
-                    Vector3 TempVectpppppp = _transform.position;
-                    TempVectpppppp.y = ynewnew;
-                    _transform.position = TempVectpppppp;
+                    Vector3 RaisedPos = _transform.position;
+                    RaisedPos.y += 0.2f;
+                    _transform.position = RaisedPos;
 
                     StopSlide(Sliding);
                     if (SlideType == 3 || SlideType == 4 || (SlideType >= 7 && SlideType <= 10) || (SlideType >= 13 && SlideType <= 16))
                     {
-                        float ynew = _transform.position.y + 0.2f;
-                        Vector3 TempVectppp = _transform.position;
-                        TempVectppp.y = ynew;
-                        _transform.position = TempVectppp;
+                        Vector3 RaisedMore = _transform.position;
+                        RaisedMore.y += 0.2f;
+                        _transform.position = RaisedMore;
                     }
 
                     if (Speed <= 4) { Speed = 4; }
@@ -1107,17 +1101,15 @@ public class PlayerScript : MonoBehaviour
 
                             StopSlide(Sliding);
 
-                            float ynewnew = _transform.position.y + 0.2f;
-                            Vector3 TempVectpppppp = _transform.position;
-                            TempVectpppppp.y = ynewnew;
-                            _transform.position = TempVectpppppp;
+                            Vector3 RaisedPos = _transform.position;
+                            RaisedPos.y += 0.2f;
+                            _transform.position = RaisedPos;
 
                             if (SlideType == 3 || SlideType == 4 || (SlideType >= 7 && SlideType <= 10) || (SlideType >= 13 && SlideType <= 16))
                             {
-                                float ynew = _transform.position.y + 0.2f;
-                                Vector3 TempVectppp = _transform.position;
-                                TempVectppp.y = ynew;
-                                _transform.position = TempVectppp;
+                                Vector3 RaisedMore = _transform.position;
+                                RaisedMore.y += 0.2f;
+                                _transform.position = RaisedMore;
                             }
 
 
@@ -1261,10 +1253,10 @@ public class PlayerScript : MonoBehaviour
             }
         }
 
-        if (HalfFlip > FlippedTmp)
+        if (HalfFlip > HalfFlipsScored)
         {
-            FlippedTmp += 1;
-            TrickPointsThisFly += (int)(100);
+            HalfFlipsScored += 1;
+            TrickPointsThisFly += 100;
             PointsLabelUpdate();
             ShowTrickName("");
         }
@@ -1495,18 +1487,16 @@ public class PlayerScript : MonoBehaviour
             LockWantedRot += 180;
             if (LockWantedRot > 360)
             {
-                LockWantedRot = (int)(LockWantedRot - 360);
+                LockWantedRot = LockWantedRot - 360;
             }
 
 
-            float CollZ = 0.1f;
             Vector3 Tempo = ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).size;
-            Tempo.z = CollZ;
+            Tempo.z = 0.1f;
             ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).size = Tempo;
 
-            float CenZ = -0.45f;
             Vector3 Tempo2 = ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).center;
-            Tempo2.z = CenZ;
+            Tempo2.z = -0.45f;
             ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).center = Tempo2;
 
             Invoke("ResetBikeRail", 0.2f);
@@ -1685,14 +1675,12 @@ public class PlayerScript : MonoBehaviour
     public virtual void ResetBikeRail()
     {
 
-        float CollZ = 1;
         Vector3 Tempo = ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).size;
-        Tempo.z = CollZ;
+        Tempo.z = 1;
         ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).size = Tempo;
 
-        float CenZ = 0;
         Vector3 Tempo2 = ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).center;
-        Tempo2.z = CenZ;
+        Tempo2.z = 0;
         ((BoxCollider)_transform.Find("BikeRail").GetComponent(typeof(BoxCollider))).center = Tempo2;
     }
 
@@ -1716,9 +1704,9 @@ public class PlayerScript : MonoBehaviour
         {
             float LadeDis = Vector3.Distance(_transform.position, VertPoint);
 
-            float Speed = Time.deltaTime * LadeDis * 2.2f;
+            float MoveStep = Time.deltaTime * LadeDis * 2.2f;
             Vector3 dir = (VertPoint - _transform.position);
-            _transform.Translate(dir.normalized * Speed, Space.World);
+            _transform.Translate(dir.normalized * MoveStep, Space.World);
 
 
 
@@ -1755,11 +1743,11 @@ public class PlayerScript : MonoBehaviour
 
             float LadeDis = Vector3.Distance(_transform.position, LandPoint);
 
-            float Speed = Vector3.Distance(_transform.position, VertPoint);
+            float MoveStep = Vector3.Distance(_transform.position, VertPoint);
 
-            Speed = Time.deltaTime * Speed * 2.2f;
+            MoveStep = Time.deltaTime * MoveStep * 2.2f;
             Vector3 dir = (LandPoint - _transform.position);
-            _transform.Translate(dir.normalized * Speed, Space.World);
+            _transform.Translate(dir.normalized * MoveStep, Space.World);
 
 
 
@@ -1917,10 +1905,10 @@ public class PlayerScript : MonoBehaviour
                 {
                     Hast *= -1;
                 }
-                float Ok = Time.deltaTime * 300;
+                float MaxRotStep = Time.deltaTime * 300;
                 if (Hast > 30)
-                    Ok = Ok * 2;
-                float RotationSpeed = Mathf.Clamp(Ok, 0, Hast);
+                    MaxRotStep = MaxRotStep * 2;
+                float RotationSpeed = Mathf.Clamp(MaxRotStep, 0, Hast);
 
 
                 float Dir = 1;
@@ -1961,9 +1949,9 @@ public class PlayerScript : MonoBehaviour
             if (Sliding)
             {
 
-                float armd = Vector3.Distance(_transform.position, Sliding.position);
+                float DistToRail = Vector3.Distance(_transform.position, Sliding.position);
 
-                if (armd > (((BoxCollider)(Sliding.GetComponent(typeof(BoxCollider)))).size.z + 1) && armd > (((BoxCollider)(Sliding.GetComponent(typeof(BoxCollider)))).size.x + 1))
+                if (DistToRail > (((BoxCollider)(Sliding.GetComponent(typeof(BoxCollider)))).size.z + 1) && DistToRail > (((BoxCollider)(Sliding.GetComponent(typeof(BoxCollider)))).size.x + 1))
                 {
                     StopSlide(Sliding);
                 }
@@ -1991,17 +1979,16 @@ public class PlayerScript : MonoBehaviour
         _rigidbody.isKinematic = true;
 
         TrannyTurn = 90;
-        Vector3 MyAng = (_transform.forward * 5);
-        MyAng.y = 0;
-        float dif = Vector3.Angle(MyAng, base.transform.forward);
+        Vector3 FlatForward = (_transform.forward * 5);
+        FlatForward.y = 0;
+        float dif = Vector3.Angle(FlatForward, transform.forward);
         TrannyTurn += dif;
 
 
-        Vector3 TempVecttr = new Vector3(0.6f, 0.4f, 0);
-        Component TempVpfb = (Transform)Instantiate(ptsPrefab, TempVecttr, Quaternion.identity).transform;
-        TempVpfb.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(Screen.width * 0.04f);
-        TempVpfb.GetComponent<GUIText>().text = "Transition";
-        ((GuiTextScript)TempVpfb.GetComponent(typeof(GuiTextScript))).StartMoving();
+        Component Label = Instantiate(ptsPrefab, new Vector3(0.6f, 0.4f, 0), Quaternion.identity).transform;
+        Label.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(Screen.width * 0.04f);
+        Label.GetComponent<GUIText>().text = "Transition";
+        ((GuiTextScript)Label.GetComponent(typeof(GuiTextScript))).StartMoving();
     }
 
     public virtual void HandleSound()
@@ -2025,17 +2012,17 @@ public class PlayerScript : MonoBehaviour
         if (Time.time < 30)
         {
 
-            GameObject BaadTask = GameObject.Find("AdPfb");
-            if (BaadTask)
+            GameObject AdObj = GameObject.Find("AdPfb");
+            if (AdObj)
             {
-                BaadTask.SendMessage("DestroySmartBanner");
+                AdObj.SendMessage("DestroySmartBanner");
             }
 
             if (Time.time > 25)
             {
-                if (BaadTask)
+                if (AdObj)
                 {
-                    Destroy(BaadTask);
+                    Destroy(AdObj);
                 }
             }
         }
@@ -2291,26 +2278,26 @@ public class PlayerScript : MonoBehaviour
             float LeftRightAngle = _transform.eulerAngles.z;
             if (LeftRightAngle > 180)
                 LeftRightAngle -= 360;
-            float SameAngle = 0;
+            float TurnAngle = 0;
             if (LeftRightAngle > 8 || LeftRightAngle < -8)
             {
                 if (Speed > 0.5f)
                 {
-                    SameAngle = Time.deltaTime * -LeftRightAngle;
+                    TurnAngle = Time.deltaTime * -LeftRightAngle;
                 }
             }
 
             if (Speed >= 0)
             {
-                SameAngle += HorInp * Time.deltaTime * Handling;
+                TurnAngle += HorInp * Time.deltaTime * Handling;
             }
             else
             {
-                SameAngle += HorInp * Time.deltaTime * Handling * -1;
+                TurnAngle += HorInp * Time.deltaTime * Handling * -1;
             }
-            if (SameAngle != 0)
+            if (TurnAngle != 0)
             {
-                _transform.Rotate(Vector3.up * SameAngle);
+                _transform.Rotate(Vector3.up * TurnAngle);
             }
 
 
@@ -2339,7 +2326,7 @@ public class PlayerScript : MonoBehaviour
                 }
                 InAirSince = Time.time;
                 FlippedThisJump = 0;
-                FlippedTmp = 0;
+                HalfFlipsScored = 0;
                 Anim.SetInteger("Manual", 0);
                 Manual = 0;
 
@@ -2752,7 +2739,7 @@ public class PlayerScript : MonoBehaviour
             ChallengeCheck();
         }
         FlippedThisJump = 0;
-        FlippedTmp = 0;
+        HalfFlipsScored = 0;
     }
 
     public virtual void ChallengeCheck()
@@ -2794,7 +2781,7 @@ public class PlayerScript : MonoBehaviour
     public virtual void SuperAllignWithGround()
     {
         RaycastHit hit;
-        Vector3 UpperRay = _transform.position + (base.transform.up * 0.5f);
+        Vector3 UpperRay = _transform.position + (transform.up * 0.5f);
         UpperRay = UpperRay + (_transform.forward * 0.4f);
 
 
@@ -2874,9 +2861,7 @@ public class PlayerScript : MonoBehaviour
     }
     public virtual void NewPoints()
     {
-        Vector2 Pos = new Vector2(GUIPositions[12].x, (1 - GUIPositions[12].y));
-        Vector3 Temppp = new Vector3(Pos.x, Pos.y, 0);
-        PointsLabel = (Transform)Instantiate(ptsPrefab, Temppp, Quaternion.identity).transform;
+        PointsLabel = Instantiate(ptsPrefab, new Vector3(GUIPositions[12].x, 1 - GUIPositions[12].y, 0), Quaternion.identity).transform;
 
         PointsLabel.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
         PointsLabel.GetComponent<GUIText>().text = TrickPointsThisFly.ToString();
@@ -3399,7 +3384,7 @@ public class PlayerScript : MonoBehaviour
 
             Quaternion localSpaceRotation =
             Quaternion.FromToRotation(_transform.up, hit.normal) * _transform.rotation;
-            base.transform.rotation = Quaternion.RotateTowards(_transform.rotation, localSpaceRotation, Time.deltaTime * 30);
+            transform.rotation = Quaternion.RotateTowards(_transform.rotation, localSpaceRotation, Time.deltaTime * 30);
 
             if (hit.distance < 0.635f)
             {
@@ -3413,7 +3398,7 @@ public class PlayerScript : MonoBehaviour
 
             Quaternion localSpaceRotation =
             Quaternion.FromToRotation(_transform.up, hit.normal) * _transform.rotation;
-            base.transform.rotation = Quaternion.RotateTowards(_transform.rotation, localSpaceRotation, Time.deltaTime * 30);
+            transform.rotation = Quaternion.RotateTowards(_transform.rotation, localSpaceRotation, Time.deltaTime * 30);
 
             if (hit.distance < 0.635f)
             {
@@ -3470,7 +3455,7 @@ public class PlayerScript : MonoBehaviour
                 ObjHit = hit.transform.GetComponent<Rigidbody>();
                 if (ObjHit.mass < 10)
                 {
-                    ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 4f * Speed, hit.point);
+                    ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 4f * Speed, hit.point);
                     if (ObjHit.velocity.magnitude > 13)
                     {
                         ObjHit.velocity = ObjHit.velocity.normalized * 13;
@@ -3479,10 +3464,10 @@ public class PlayerScript : MonoBehaviour
                 }
             }
 
-            float CTA = (_transform.up - hit.normal).y;
-            if (CTA < 0)
-                CTA *= -1;
-            if (CTA < 0.8f)
+            float NormalDiffY = (_transform.up - hit.normal).y;
+            if (NormalDiffY < 0)
+                NormalDiffY *= -1;
+            if (NormalDiffY < 0.8f)
                 return true;
 
             Vector3 CoTop = hit.normal;
@@ -3498,40 +3483,40 @@ public class PlayerScript : MonoBehaviour
 
 
 
-            float Angleeee = Vector3.Angle(CoTop, _transform.forward);
+            float WallAngle = Vector3.Angle(CoTop, _transform.forward);
 
-            if (Angleeee < 145)
+            if (WallAngle < 145)
             {
                 if (ObjHit)
                 {
                     if (ObjHit.mass < 20)
                     {
-                        ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 22f * Speed, hit.point);
+                        ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 22f * Speed, hit.point);
                     }
                     else
                     {
-                        ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 12f * Speed, hit.point);
+                        ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 12f * Speed, hit.point);
                     }
                 }
 
-                Angleeee -= 90;
+                WallAngle -= 90;
 
 
 
                 if (Vector3.Cross(CoTop, _transform.forward).y < 0)
                 {
-                    Angleeee = -Angleeee;
+                    WallAngle = -WallAngle;
                 }
 
-                _transform.Rotate(Vector3.up * -Angleeee);
+                _transform.Rotate(Vector3.up * -WallAngle);
 
                 Speed = Speed * 0.8f;
 
-                if (!Grounded && !Falling && !WallRiding && Anim.GetInteger("Trick") == 0 && (Angleeee > 15 || Angleeee < -15) && ((SaltoRotated == 0) || SaltoRotated  > 330))
+                if (!Grounded && !Falling && !WallRiding && Anim.GetInteger("Trick") == 0 && (WallAngle > 15 || WallAngle < -15) && ((SaltoRotated == 0) || SaltoRotated  > 330))
                 {
                     WallRiding = true;
                     WallRideSide = 1;
-                    if (Angleeee < 0)
+                    if (WallAngle < 0)
                     {
                         WallRideSide = -1;
                     }
@@ -3584,7 +3569,7 @@ public class PlayerScript : MonoBehaviour
                     {
                         if (Speed > 11)
                         {
-                            ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 2.5f * Speed, hit.point);
+                            ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 2.5f * Speed, hit.point);
                             if (ObjHit.velocity.magnitude > 13)
                             {
                                 ObjHit.velocity = ObjHit.velocity.normalized * 8;
@@ -3593,20 +3578,20 @@ public class PlayerScript : MonoBehaviour
                         }
                         else
                         {
-                            ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 8f * Speed, hit.point);
+                            ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 8f * Speed, hit.point);
                         }
                     }
                     else
                     {
-                        ObjHit.AddForceAtPosition(base.transform.forward * ObjHit.mass * 2f * Speed, hit.point);
+                        ObjHit.AddForceAtPosition(transform.forward * ObjHit.mass * 2f * Speed, hit.point);
                     }
                 }
 
 
 
-                Angleeee = Vector3.Angle(CoTop, Model.forward);
+                WallAngle = Vector3.Angle(CoTop, Model.forward);
 
-                if (Angleeee < 90)
+                if (WallAngle < 90)
                 {
                     _transform.forward = Model.forward;
 
@@ -3631,7 +3616,7 @@ public class PlayerScript : MonoBehaviour
 
     public virtual bool IsState(int state)
     {
-        if (!((Animator)Anim).gameObject.activeSelf)
+        if (!Anim.gameObject.activeSelf)
             return false;
         if (Anim.GetCurrentAnimatorStateInfo(0).fullPathHash == state)
         {
@@ -3688,13 +3673,13 @@ public class PlayerScript : MonoBehaviour
         _transform.Rotate(Vector3.right * 80);
         _transform.position = _transform.position + (_transform.up * 1.5f);
         _transform.position = _transform.position + (_transform.forward * 0.5f);
-        CopingScript TempSpck = (CopingScript)Sliding.GetComponent(typeof(CopingScript));
+        CopingScript Coping = (CopingScript)Sliding.GetComponent(typeof(CopingScript));
         BalanceMeter.gameObject.SetActive(false);
         StopSlide(Sliding);
         _rigidbody.isKinematic = false;
         SuperAllignWithGround();
 
-        if (TempSpck && TempSpck.AmICorner)
+        if (Coping && Coping.AmICorner)
         {
             _transform.position = _transform.position + (_transform.up * 0.35f);
         }
@@ -3970,14 +3955,14 @@ public class PlayerScript : MonoBehaviour
 
 
 
-        float Thistance = ((BoxCollider)trans.GetComponent(typeof(BoxCollider))).size.z;
-        float TempHold = ((BoxCollider)trans.GetComponent(typeof(BoxCollider))).size.x;
-        if (TempHold > Thistance)
+        float RailLength = ((BoxCollider)trans.GetComponent(typeof(BoxCollider))).size.z;
+        float SizeX = ((BoxCollider)trans.GetComponent(typeof(BoxCollider))).size.x;
+        if (SizeX > RailLength)
         {
-            Thistance = TempHold;
+            RailLength = SizeX;
         }
 
-        SlideDist = Thistance * 0.5f;
+        SlideDist = RailLength * 0.5f;
         SlidePos = trans.position + (trans.forward * SlideDist);
         SlideDist += 1.5f;
 
@@ -4545,33 +4530,33 @@ public class PlayerScript : MonoBehaviour
         {
             Offset = new Vector3(GUIPositions[15].x, 1 - GUIPositions[15].y, 0);
             Offset.x += 0.1f;
-            Component TempVpfb = (Transform)Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
-            TempVpfb.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
-            TempVpfb.GetComponent<GUIText>().text = trickname;
-            TempVpfb.GetComponent<GUIText>().color = Color.green;
-            ((GuiTextScript)TempVpfb.GetComponent(typeof(GuiTextScript))).SizeUp();
+            Component Label = Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
+            Label.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
+            Label.GetComponent<GUIText>().text = trickname;
+            Label.GetComponent<GUIText>().color = Color.green;
+            ((GuiTextScript)Label.GetComponent(typeof(GuiTextScript))).SizeUp();
             return;
         }
         if (trickname.Equals("Sketchy"))
         {
             Offset = new Vector3(GUIPositions[15].x, 1 - GUIPositions[15].y, 0);
             Offset.x += 0.1f;
-            Component TempVpfb = (Transform)Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
-            TempVpfb.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
-            TempVpfb.GetComponent<GUIText>().text = trickname;
-            TempVpfb.GetComponent<GUIText>().color = Color.red;
-            ((GuiTextScript)TempVpfb.GetComponent(typeof(GuiTextScript))).SizeUp();
+            Component Label = Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
+            Label.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
+            Label.GetComponent<GUIText>().text = trickname;
+            Label.GetComponent<GUIText>().color = Color.red;
+            ((GuiTextScript)Label.GetComponent(typeof(GuiTextScript))).SizeUp();
             return;
         }
         if (trickname.Equals("Perfect"))
         {
             Offset = new Vector3(GUIPositions[15].x, 1 - GUIPositions[15].y, 0);
             Offset.x += 0.1f;
-            Component TempVpfb = (Transform)Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
-            TempVpfb.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
-            TempVpfb.GetComponent<GUIText>().text = trickname;
-            TempVpfb.GetComponent<GUIText>().color = Color.green;
-            ((GuiTextScript)TempVpfb.GetComponent(typeof(GuiTextScript))).SizeUp();
+            Component Label = Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
+            Label.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.04f);
+            Label.GetComponent<GUIText>().text = trickname;
+            Label.GetComponent<GUIText>().color = Color.green;
+            ((GuiTextScript)Label.GetComponent(typeof(GuiTextScript))).SizeUp();
             return;
         }
         TricksInLine++;
@@ -4580,7 +4565,7 @@ public class PlayerScript : MonoBehaviour
 
 
 
-        CurrentPtsPrefab = (Transform)Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
+        CurrentPtsPrefab = Instantiate(ptsPrefab, Offset, Quaternion.identity).transform;
         CurrentPtsPrefab.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(_ScreenWidth * 0.03f);
         CurrentPtsPrefab.GetComponent<GUIText>().color = GUIColor;
 
@@ -4598,7 +4583,7 @@ public class PlayerScript : MonoBehaviour
         }
         if (!trickname.Equals("") && !trickname.Equals("Salto"))
         {
-            string Prefix = GetStringForDouble(doubler) + trickname;
+            string DoubledName = GetStringForDouble(doubler) + trickname;
 
             if (CurTrickName != "")
             {
@@ -4609,36 +4594,36 @@ public class PlayerScript : MonoBehaviour
                     {
                         if (doubler == 0)
                         {
-                            CurTrickName = CurTrickName + " to " + Prefix;
+                            CurTrickName = CurTrickName + " to " + DoubledName;
                         }
                         else
                         {
                             string StrTemp = GetStringForDouble(doubler - 1) + trickname;
                             string StrNew = CurTrickName.Substring(0, CurTrickName.Length - StrTemp.Length);
-                            CurTrickName = StrNew + Prefix;
+                            CurTrickName = StrNew + DoubledName;
                         }
                     }
                     else
                     {
                         if (doubler == 0)
                         {
-                            CurTrickName = CurTrickName + " to " + Prefix;
+                            CurTrickName = CurTrickName + " to " + DoubledName;
 
                         }
                         else
                         {
-                            CurTrickName = Prefix;
+                            CurTrickName = DoubledName;
                         }
                     }
                 }
                 else
                 {
-                    CurTrickName = CurTrickName + " to " + Prefix;
+                    CurTrickName = CurTrickName + " to " + DoubledName;
                 }
             }
             else
             {
-                CurTrickName = Prefix;
+                CurTrickName = DoubledName;
             }
         }
 
@@ -4648,7 +4633,7 @@ public class PlayerScript : MonoBehaviour
             SaltoTricks = GetStringForDouble(SaltoTimes - 1) + "Flip ";
         }
 
-        float AddFlip = FlippedTmp;
+        float AddFlip = HalfFlipsScored;
         AddFlip *= 180;
         string FlipTricks = "";
         if (AddFlip > 0)
@@ -4672,7 +4657,7 @@ public class PlayerScript : MonoBehaviour
         ((GuiTextScript)CurrentPtsPrefab.GetComponent(typeof(GuiTextScript))).StartMoving();
         CurrentPtsPrefab = null;
 
-        FlippedTmp = 0;
+        HalfFlipsScored = 0;
     }
     public virtual string GetStringForDouble(int val)
     {
@@ -4803,11 +4788,11 @@ public class PlayerScript : MonoBehaviour
 
         if (TricksInLine > 1)
         {
-            TextAnchor ff = GUI.skin.label.alignment;
+            TextAnchor OldAlignment = GUI.skin.label.alignment;
             GUI.skin.label.alignment = TextAnchor.UpperLeft;
             GUI.skin.label.fontSize = Mathf.RoundToInt(_ScreenWidth * 0.025f);
             GUI.Label(new Rect(_ScreenWidth * GUIPositions[14].x, _ScreenHeight * GUIPositions[14].y, _ScreenWidth * GUISizes[14].x, _ScreenHeight * GUISizes[14].y), TricksInLineText);
-            GUI.skin.label.alignment = ff;
+            GUI.skin.label.alignment = OldAlignment;
             GUI.skin.label.fontSize = Mathf.RoundToInt(_ScreenWidth * 0.035f);
         }
 
