@@ -304,8 +304,7 @@ public class MenuScript : MonoBehaviour {
 			if(File.Exists(Application.persistentDataPath+"/PlayerData.dat") ){//Load function
 				BinaryFormatter bf = new BinaryFormatter();
 				file = File.Open(Application.persistentDataPath+"/PlayerData.dat",FileMode.Open);
-				SaveClass data = new SaveClass();
-				data = bf.Deserialize(file) as SaveClass;
+				SaveClass data = bf.Deserialize(file) as SaveClass;
 				
 				SavedData= data;
 				
@@ -347,8 +346,7 @@ public class MenuScript : MonoBehaviour {
 			if(File.Exists(Application.persistentDataPath+"/PlayerData.dat") ){//Load function
 				BinaryFormatter bf = new BinaryFormatter();
 				file = File.Open(Application.persistentDataPath+"/PlayerData.dat",FileMode.Open);
-				SaveClass data = new SaveClass();
-				data = bf.Deserialize(file) as SaveClass;
+				SaveClass data = bf.Deserialize(file) as SaveClass;
 				SavedData = data;
 				file.Close();
 			}
@@ -362,8 +360,6 @@ public class MenuScript : MonoBehaviour {
 		try{
 			BinaryFormatter bf = new BinaryFormatter();
 			file = File.Create(Application.persistentDataPath+"/PlayerData.dat");
-			SaveClass data = new SaveClass();
-			
 			SavedData.SavedXP = AccumulatedPoints;
 			SavedData.NoAds=AdsRemoved;
 			SavedData.SavedChallengeBoard[0]=ChallengeBoard[0];
@@ -375,8 +371,7 @@ public class MenuScript : MonoBehaviour {
 			if(AccumulatedPoints >= 3900000) SavedData.BoughtMaxLevel =true;
 			else SavedData.BoughtMaxLevel =false;
 			
-			data = SavedData;
-			bf.Serialize(file,data);
+			bf.Serialize(file,SavedData);
 			file.Close();
 			
 		}catch (Exception e){
@@ -512,7 +507,6 @@ public class MenuScript : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		
 		int xpisnow = AccumulatedPoints;
-		int xpwas=was;
 		
 		int nextlevelupat;
 		
@@ -594,8 +588,7 @@ public class MenuScript : MonoBehaviour {
 			if(File.Exists(Application.persistentDataPath+"/PlayerData.dat") ){//Load function
 				BinaryFormatter bf = new BinaryFormatter();
 				file = File.Open(Application.persistentDataPath+"/PlayerData.dat",FileMode.Open);
-				SaveClass data = new SaveClass();
-				data = bf.Deserialize(file) as SaveClass;
+				SaveClass data = bf.Deserialize(file) as SaveClass;
 				bool noads = data.NoAds;
 				file.Close();
 				if(noads){
@@ -848,13 +841,13 @@ public class MenuScript : MonoBehaviour {
 	}
 	
 	public virtual void CheckForHighScores(){//Just in case there are no global high score from before when it was not saved, this will add all individual high scores together
-		int AllMaps=0;
+		int AllScores=0;
 		for(int i=0;i< MapTextures.Length;i++){
 			int hs = PlayerPrefs.GetInt("HighScoreMap" + (i+1));
-			if(hs>0) AllMaps +=hs;
+			if(hs>0) AllScores +=hs;
 		}
-		if(AllMaps >0 ){
-			AccumulatedPoints = AllMaps;
+		if(AllScores >0 ){
+			AccumulatedPoints = AllScores;
 			PlayerPrefs.SetInt("AccPoints",AccumulatedPoints);
 		}
 	}
@@ -1327,11 +1320,11 @@ public class MenuScript : MonoBehaviour {
 	}
 	
 	public virtual void ChangeToCustom(){//Changes to the script that lets you create costom maps
-		CreateCostumMapScript script = (CreateCostumMapScript)GetComponent(typeof(CreateCostumMapScript));
-		script.enabled = true;
+		CreateCostumMapScript customMap = (CreateCostumMapScript)GetComponent(typeof(CreateCostumMapScript));
+		customMap.enabled = true;
 		
-		MenuScript script2 = (MenuScript)GetComponent(typeof(MenuScript));
-		script2.enabled = false;
+		MenuScript menu = (MenuScript)GetComponent(typeof(MenuScript));
+		menu.enabled = false;
 	}
 	
 	public virtual void MakeSurCamSet(){
@@ -1505,7 +1498,7 @@ public class MenuScript : MonoBehaviour {
 	public virtual void GUIAdForNew(){
 		
 		float setratio =0.5625f; // Starting point, making it a 16:9 screen
-		float setwratio = 1.7777778f;
+		float setwratio = 16f/9f;
 		
 		int pst = 0;
 		int setwidth = Screen.width;
@@ -1925,7 +1918,7 @@ public class MenuScript : MonoBehaviour {
 			string showSkillPoints = "Level " + (SkillPointsEarned + 1);
 			if(FreeSkillPoints > 0) showSkillPoints = showSkillPoints + "(+" + FreeSkillPoints + ")";
 			
-			GUI.Label(new Rect(Screen.width*0.625f,Screen.height*0.78f,Screen.width *0.2f,Screen.height*0.2f),"" + showSkillPoints);
+			GUI.Label(new Rect(Screen.width*0.625f,Screen.height*0.78f,Screen.width *0.2f,Screen.height*0.2f),showSkillPoints);
 			GUI.Label(new Rect(Screen.width*0.475f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f),"0");
 			GUI.Label(new Rect(Screen.width*0.775f,Screen.height*0.8f,Screen.width*0.2f,Screen.height*0.1f),(EndAcum - StartAcum).ToString("n0"));
 			GUI.Label(new Rect(Screen.width*0.525f,Screen.height*0.88f,Screen.width*0.4f,Screen.height*0.1f),(AccumulatedPoints - StartAcum).ToString("n0"));
@@ -1967,8 +1960,6 @@ public class MenuScript : MonoBehaviour {
 				LoadMap(ShownMap+1);
 			}
 			if(!ShowQuit && !ShowIAPStore) GUI.enabled=true;
-			
-			Color exColor = GUI.color;
 			
 			GUI.Label(new Rect(Screen.width*0.125f, Screen.height*0.562f, Screen.width*0.35f, Screen.height* 0.1f ),HighScoreText);
 			
@@ -2114,8 +2105,8 @@ public class MenuScript : MonoBehaviour {
 				float picPosX = clickpos.x-ColorPanelRect.x;
 				float picPosY = clickpos.y-ColorPanelRect.y;
 				
-				int picpixelX = (int)(picPosX * (colorPicker.width/(ColorPanelRect.width +0f)));
-				int picpixelY = (int)((ColorPanelRect.height - picPosY) * (colorPicker.height/(ColorPanelRect.height + 0f)));
+				int picpixelX = (int)(picPosX * (colorPicker.width/ColorPanelRect.width));
+				int picpixelY = (int)((ColorPanelRect.height - picPosY) * (colorPicker.height/ColorPanelRect.height));
 				
 				Color GetTheColor = colorPicker.GetPixel(picpixelX,picpixelY);
 				
@@ -2425,8 +2416,6 @@ public class MenuScript : MonoBehaviour {
 			
 			GUI.skin.label.alignment = tmpTxtAnch;
 			
-			GUI.skin.label.alignment = tmpTxtAnch;
-			
 			GUI.color = tmpColor;
 			
 			GUI.skin.label.fontSize = tmptxtsizeY;
@@ -2531,18 +2520,15 @@ public class MenuScript : MonoBehaviour {
 					if(gettime >= 0.5f && gettime <= 2) alpha = 1;
 					if(gettime > 2) alpha = 3 - gettime;
 					
-					float setAlpha = alpha;
-					
 					Color tmpGUIColor = GUI.color;
-					tmpGUIColor.a = setAlpha;
+					tmpGUIColor.a = alpha;
 					GUI.color = tmpGUIColor;
 					
 					GUI.Label(new Rect(Screen.width*0.3f,Screen.height*0.35f,Screen.width*0.4f,Screen.height*0.2f),"Drag GUI elements to move them");
 					
 					
-					float setAlphaback = 1;
 					Color tmpGUIColorBack = GUI.color;
-					tmpGUIColorBack.a = setAlphaback;
+					tmpGUIColorBack.a = 1;
 					GUI.color = tmpGUIColorBack;
 				}
 			}
@@ -2942,7 +2928,7 @@ public class MenuScript : MonoBehaviour {
 		int MaxXP = 3900000;
 		int RemainXP = MaxXP-AccumulatedPoints;
 		
-		float div = 0.008333334f;
+		float div = 1f/120f;
 		
 		if(RemainXP == 0) GUI.enabled=false;
 		if(GUI.Button(new Rect(Screen.width*0.1f + Screen.width*div*1,Screen.height*0.3f,Screen.width*0.15f,Screen.height*0.45f),""))
