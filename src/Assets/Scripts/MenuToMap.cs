@@ -167,7 +167,7 @@ public class MenuToMap : MonoBehaviour
         if (Spawn)
         {
             RightPlace = true;
-            player = ((GameObject)Instantiate(PlayerPfb, Spawn.position, Spawn.rotation)).transform;
+            player = Instantiate(PlayerPfb, Spawn.position, Spawn.rotation).transform;
             ((PlayerScript)player.GetComponent(typeof(PlayerScript))).GUIPositions = GUIPositions;
             ((PlayerScript)player.GetComponent(typeof(PlayerScript))).GUIColor = GUIColor;
             ((PlayerScript)player.GetComponent(typeof(PlayerScript))).GUISizes = GUISizes;
@@ -183,7 +183,7 @@ public class MenuToMap : MonoBehaviour
             Transform MainCam = null;
             if (!MainCamObj)
             {
-                MainCam = ((GameObject)Instantiate(MainCamPfb, Spawn.position, Spawn.rotation)).transform;
+                MainCam = Instantiate(MainCamPfb, Spawn.position, Spawn.rotation).transform;
             }
             else
             {
@@ -434,7 +434,7 @@ public class MenuToMap : MonoBehaviour
                     Sounds.OneSound(3);
                     string[] splitter = ChallengeTexts[0].Split("#"[0]);
                     ChallengeCompleted = splitter[0] + ChallengeVals[0][ChallengeBoard[0]] + splitter[1];
-                    ChallengePoints = (int)((ChallengeBoard[0] + 1) * 2000);
+                    ChallengePoints = (ChallengeBoard[0] + 1) * 2000;
                     ChallengePointsAll = ChallengePointsAll + ChallengePoints;
                     ChallengeTime = Time.time + 4;
                     ChallengeBoard[0] = ChallengeBoard[0] + 1;
@@ -452,7 +452,7 @@ public class MenuToMap : MonoBehaviour
                     Sounds.OneSound(3);
                     string[] splitter = ChallengeTexts[1].Split("#"[0]);
                     ChallengeCompleted = splitter[0] + ChallengeVals[1][ChallengeBoard[1]] + splitter[1];
-                    ChallengePoints = (int)((ChallengeBoard[1] + 1) * 2000);
+                    ChallengePoints = (ChallengeBoard[1] + 1) * 2000;
                     ChallengePointsAll = ChallengePointsAll + ChallengePoints;
                     ChallengeTime = Time.time + 4;
                     ChallengeBoard[1] = ChallengeBoard[1] + 1;
@@ -470,7 +470,7 @@ public class MenuToMap : MonoBehaviour
                     Sounds.OneSound(3);
                     string[] splitter = ChallengeTexts[2].Split("#"[0]);
                     ChallengeCompleted = splitter[0] + ChallengeVals[2][ChallengeBoard[2]] + splitter[1];
-                    ChallengePoints = (int)((ChallengeBoard[2] + 1) * 2000);
+                    ChallengePoints = (ChallengeBoard[2] + 1) * 2000;
                     ChallengePointsAll = ChallengePointsAll + ChallengePoints;
                     ChallengeTime = Time.time + 4;
                     ChallengeBoard[2] = ChallengeBoard[2] + 1;
@@ -488,7 +488,7 @@ public class MenuToMap : MonoBehaviour
                     Sounds.OneSound(3);
                     string[] splitter = ChallengeTexts[3].Split("#"[0]);
                     ChallengeCompleted = splitter[0] + ChallengeVals[3][ChallengeBoard[3]] + splitter[1];
-                    ChallengePoints = (int)((ChallengeBoard[3] + 1) * 2000);
+                    ChallengePoints = (ChallengeBoard[3] + 1) * 2000;
                     ChallengePointsAll = ChallengePointsAll + ChallengePoints;
                     ChallengeTime = Time.time + 4;
                     ChallengeBoard[3] = ChallengeBoard[3] + 1;
@@ -506,7 +506,7 @@ public class MenuToMap : MonoBehaviour
                     Sounds.OneSound(3);
                     string[] splitter = ChallengeTexts[4].Split("#"[0]);
                     ChallengeCompleted = splitter[0] + ChallengeVals[4][ChallengeBoard[4]] + splitter[1];
-                    ChallengePoints = (int)((ChallengeBoard[4] + 1) * 2000);
+                    ChallengePoints = (ChallengeBoard[4] + 1) * 2000;
                     ChallengePointsAll = ChallengePointsAll + ChallengePoints;
                     ChallengeTime = Time.time + 4;
                     ChallengeBoard[4] = ChallengeBoard[4] + 1;
@@ -969,52 +969,51 @@ public class MenuToMap : MonoBehaviour
                         {
                             Color LastC = GUI.color;
                             GUI.color = Color.red;
-                            float AOLD = TransitionValue;
                             Color NewC = GUI.color;
-                            NewC.a = AOLD;
+                            NewC.a = TransitionValue;
                             GUI.color = NewC;
                             GUI.skin.label.fontSize = Mathf.RoundToInt(Screen.width * 0.06f);
                             if (SkateLetters < 1)
                             {
-                                GUI.color = Color.green; float AOLD2 = TransitionValue;
+                                GUI.color = Color.green;
                                 Color NewC2 = GUI.color;
-                                NewC2.a = AOLD2;
+                                NewC2.a = TransitionValue;
                                 GUI.color = NewC2;
                             }
                             GUI.Label(new Rect(Screen.width * 0.375f, Screen.height * 0.38f, Screen.width * 0.05f, Screen.height * 0.7f), "S");
 
                             if (SkateLetters < 2)
                             {
-                                GUI.color = Color.green; float AOLD2 = TransitionValue;
+                                GUI.color = Color.green;
                                 Color NewC2 = GUI.color;
-                                NewC2.a = AOLD2;
+                                NewC2.a = TransitionValue;
                                 GUI.color = NewC2;
                             }
                             GUI.Label(new Rect(Screen.width * 0.425f, Screen.height * 0.38f, Screen.width * 0.05f, Screen.height * 0.7f), "C");
 
                             if (SkateLetters < 3)
                             {
-                                GUI.color = Color.green; float AOLD2 = TransitionValue;
+                                GUI.color = Color.green;
                                 Color NewC2 = GUI.color;
-                                NewC2.a = AOLD2;
+                                NewC2.a = TransitionValue;
                                 GUI.color = NewC2;
                             }
                             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.38f, Screen.width * 0.05f, Screen.height * 0.7f), "0");
 
                             if (SkateLetters < 4)
                             {
-                                GUI.color = Color.green; float AOLD2 = TransitionValue;
+                                GUI.color = Color.green;
                                 Color NewC2 = GUI.color;
-                                NewC2.a = AOLD2;
+                                NewC2.a = TransitionValue;
                                 GUI.color = NewC2;
                             }
                             GUI.Label(new Rect(Screen.width * 0.525f, Screen.height * 0.38f, Screen.width * 0.05f, Screen.height * 0.7f), "0");
 
                             if (SkateLetters < 5)
                             {
-                                GUI.color = Color.green; float AOLD2 = TransitionValue;
+                                GUI.color = Color.green;
                                 Color NewC2 = GUI.color;
-                                NewC2.a = AOLD2;
+                                NewC2.a = TransitionValue;
                                 GUI.color = NewC2;
                             }
                             GUI.Label(new Rect(Screen.width * 0.575f, Screen.height * 0.38f, Screen.width * 0.05f, Screen.height * 0.7f), "T");
@@ -1024,10 +1023,6 @@ public class MenuToMap : MonoBehaviour
 
                             GUI.skin.label.fontSize = Mathf.RoundToInt(Screen.width * 0.03f);
 
-                            float AOLD3 = 1;
-                            Color NewC3 = GUI.color;
-                            NewC3.a = AOLD3;
-                            GUI.color = NewC3;
                             GUI.color = LastC;
                         }
 
@@ -1275,14 +1270,14 @@ public class MenuToMap : MonoBehaviour
                                         GUI.DrawTexture(new Rect(Screen.width * 0.5f - sizen, Screen.height * 0.45f - sizen * 0.5f, sizen * 2, sizen), GrindListText);
                                     }
 
-                                    string tst = "Grind List";
+                                    string OtherListName = "Grind List";
 
                                     if (ShowGrindList)
                                     {
-                                        tst = "Trick List";
+                                        OtherListName = "Trick List";
                                     }
 
-                                    if (GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.89f, Screen.width * 0.2f, Screen.height * 0.1f), tst))
+                                    if (GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.89f, Screen.width * 0.2f, Screen.height * 0.1f), OtherListName))
                                     {
                                         ShowGrindList = !ShowGrindList;
                                     }
@@ -1436,11 +1431,11 @@ public class MenuToMap : MonoBehaviour
             GUI.enabled = false;
         }
 
-        float f1 = 0.51f;
+        float BackButtonX = 0.51f;
 
         if (AdsRemoved)
         {
-            f1 = 0.375f;
+            BackButtonX = 0.375f;
         }
 
 
@@ -1450,7 +1445,7 @@ public class MenuToMap : MonoBehaviour
         }
 
 
-        if (GUI.Button(new Rect(Screen.width * f1, Screen.height * 0.85f, Screen.width * 0.25f, Screen.height * 0.1f), "Back to menu"))
+        if (GUI.Button(new Rect(Screen.width * BackButtonX, Screen.height * 0.85f, Screen.width * 0.25f, Screen.height * 0.1f), "Back to menu"))
         {
 
             if ((!AdsRemoved) && (ShownRewarded == false))
@@ -1508,9 +1503,8 @@ public class MenuToMap : MonoBehaviour
             {
                 Color LastC = GUI.color;
                 float Lsize;
-                float BOsize = (3 - ShowLevelUpTime) * 0.5f;
                 Color NewC = GUI.color;
-                NewC.a = BOsize;
+                NewC.a = (3 - ShowLevelUpTime) * 0.5f;
                 GUI.color = NewC;
                 Lsize = 0.3f + (3 - ShowLevelUpTime) * 0.1f;
                 GUI.DrawTexture(new Rect(Screen.width * 0.5f - (Screen.width * Lsize) * 0.5f, Screen.height * 0.5f - (Screen.width * Lsize) * 0.5f, (Screen.width * Lsize), (Screen.width * Lsize)), LevelUpIcon);
