@@ -45,6 +45,6 @@ public partial class CreateCostumMapScript
 		pos.y = 0;
 		
 		AcceptedPlace = true;
-		ReselectRamp(Instantiate(Ramps[val], pos, Quaternion.identity) as GameObject);
+		ReselectRamp(Instantiate(Ramps[val], pos, Quaternion.identity));
 	}
 }

@@ -150,36 +150,28 @@ public partial class CreateCostumMapScript: MonoBehaviour
 				float xpos = transform.position.x;
 
 				if (Sideways > 0 && xpos < ShowParkTrans.position.x+ParkLimitsX[CurrentPark]) {
-					float lidl = transform.position.x;
-					lidl += Sideways;
-					Vector3 lidl2 = transform.position;
-					lidl2.x = lidl;
-					transform.position = lidl2;
+					Vector3 NewPos = transform.position;
+					NewPos.x += Sideways;
+					transform.position = NewPos;
 				}
 				if (Sideways < 0 && xpos > ShowParkTrans.position.x-ParkLimitsX[CurrentPark]) {
-					float lidl = transform.position.x;
-					lidl += Sideways;
-					Vector3 lidl2 = transform.position;
-					lidl2.x = lidl;
-					transform.position = lidl2;
+					Vector3 NewPos = transform.position;
+					NewPos.x += Sideways;
+					transform.position = NewPos;
 				}
 			}
 			if (Straight != 0)
 			{
 				float zpos = transform.position.z;
 				if (Straight > 0 && zpos < ShowParkTrans.position.z+40+ParkLimitsZ[CurrentPark]) {
-					float lidl = transform.position.z;
-					lidl += Straight;
-					Vector3 lidl2 = transform.position;
-					lidl2.z = lidl;
-					transform.position = lidl2;
+					Vector3 NewPos = transform.position;
+					NewPos.z += Straight;
+					transform.position = NewPos;
 				}
 				if (Straight < 0 && zpos > ShowParkTrans.position.z+40-ParkLimitsZ[CurrentPark]) {
-					float lidl = transform.position.z;
-					lidl += Straight;
-					Vector3 lidl2 = transform.position;
-					lidl2.z = lidl;
-					transform.position = lidl2;
+					Vector3 NewPos = transform.position;
+					NewPos.z += Straight;
+					transform.position = NewPos;
 				}
 			}
 		}
@@ -404,9 +396,9 @@ public partial class CreateCostumMapScript: MonoBehaviour
 		Vector3 pos = new Vector3(300, 0.05f, 300);
 		Vector3 euls = new Vector3 (270, 0, 0);
 		if (!inside)
-			InstPark = Instantiate(Parks[val], pos, Quaternion.identity) as GameObject;
+			InstPark = Instantiate(Parks[val], pos, Quaternion.identity);
 		else
-			InstPark = Instantiate(ParksIndoor[val], pos, Quaternion.identity) as GameObject;
+			InstPark = Instantiate(ParksIndoor[val], pos, Quaternion.identity);
 		InstPark.transform.eulerAngles = euls;
 		InstPark.layer = 14;
 	}
@@ -416,7 +408,7 @@ public partial class CreateCostumMapScript: MonoBehaviour
 		if (InstTerrain != null) Destroy(InstTerrain);
 		
 		Vector3 pos = new Vector3(300, -0.01f, 300);
-		InstTerrain = Instantiate(Terrains[val], pos, Quaternion.identity) as GameObject;
+		InstTerrain = Instantiate(Terrains[val], pos, Quaternion.identity);
 		InstTerrain.transform.eulerAngles = new Vector3 (270, 0, 0);
 	}
 	
@@ -569,12 +561,12 @@ public partial class CreateCostumMapScript: MonoBehaviour
 		
 		if (Stage == 4) {
 			if (ShowYesNoBox) GUI.enabled = false;
-			float yaus = Screen.width*0.4f;
-			float xaus = Screen.height*0.2f;
+			float buttonX = Screen.width*0.4f;
+			float buttonY = Screen.height*0.2f;
 			for (int i = 0; i < SavedCustoms; i++) {
 				if (i >= 10) break;
 				if (i == PickedLoad) GUI.enabled = false;
-				if (GUI.Button(new Rect(yaus, xaus, Screen.width*0.2f, Screen.height*0.1f), "Park " + i.ToString())) {
+				if (GUI.Button(new Rect(buttonX, buttonY, Screen.width*0.2f, Screen.height*0.1f), "Park " + i.ToString())) {
 					PickedLoad = i;
 				}
 				
@@ -582,10 +574,10 @@ public partial class CreateCostumMapScript: MonoBehaviour
 				
 				if (i == 4 || i == 9)
 				{
-					yaus += Screen.width*0.3f;
-					xaus = Screen.height*0.2f;
+					buttonX += Screen.width*0.3f;
+					buttonY = Screen.height*0.2f;
 				}
-				else xaus += Screen.height*0.15f;
+				else buttonY += Screen.height*0.15f;
 			}
 			if (SavedCustoms == 0) GUI.enabled = false;
 			if (GUI.Button(new Rect(Screen.width*0.1f, Screen.height*0.2f, Screen.width*0.2f, Screen.height*0.1f), "Play Map"))
@@ -710,43 +702,43 @@ public partial class CreateCostumMapScript: MonoBehaviour
 					}
 				}
 				
-				float zaus = 0;
-				float x = Screen.height*0.15f;
+				float rowY = 0;
+				float buttonSize = Screen.height*0.15f;
 				if (NewStage == 1) {
 					GUI.skin.verticalScrollbar.fixedWidth = Screen.height*0.06f;
 					GUI.skin.verticalScrollbarThumb.fixedWidth = Screen.height*0.06f;
 					scrollPosition = GUI.BeginScrollView (new Rect (Screen.height*0.15f, Screen.height*0.24f, Screen.height*0.22f, Screen.height*0.75f), scrollPosition, new Rect (0, 0, Screen.height*0.15f, Screen.height*0.15f*RampCategories.Length));
 					
 					for (int i = 0; i < RampCategories.Length; i++) {
-						if (GUI.Button (new Rect(0, Screen.height*zaus, x, x), RampCatPics[i])) {
+						if (GUI.Button (new Rect(0, Screen.height*rowY, buttonSize, buttonSize), RampCatPics[i])) {
 							NewStage = 10+i;
 						}
-						zaus += 0.15f;
+						rowY += 0.15f;
 					}
 					GUI.EndScrollView ();
 				}
 				
 				if (NewStage >= 10 && NewStage <= 20) {
-					int ps = NewStage-10;
-					scrollPosition = GUI.BeginScrollView (new Rect (Screen.height*0.15f, Screen.height*0.24f, Screen.height*0.22f, Screen.height*0.75f), scrollPosition, new Rect (0, 0, Screen.height*0.15f, Screen.height*0.15f*RampCategories[ps].RampsInCat.Length));
+					int cat = NewStage-10;
+					scrollPosition = GUI.BeginScrollView (new Rect (Screen.height*0.15f, Screen.height*0.24f, Screen.height*0.22f, Screen.height*0.75f), scrollPosition, new Rect (0, 0, Screen.height*0.15f, Screen.height*0.15f*RampCategories[cat].RampsInCat.Length));
 					
 					int i = 0;
-					for (; i < RampCategories[ps].RampsInCat.Length; i++) {
-						if (GUI.Button (new Rect(0, Screen.height*zaus, x, x), RampCategories[ps].PicsInCat[i])) {
+					for (; i < RampCategories[cat].RampsInCat.Length; i++) {
+						if (GUI.Button (new Rect(0, Screen.height*rowY, buttonSize, buttonSize), RampCategories[cat].PicsInCat[i])) {
 							if (transform.position == ShowSurroundTrans.position) {
 								transform.position = ShowParkTrans.position;
 								transform.rotation = ShowParkTrans.rotation;
 							}
 							
 							Change = 1;
-							ShownRamp = GetRampID (RampCategories[ps].RampsInCat[i]);
+							ShownRamp = GetRampID (RampCategories[cat].RampsInCat[i]);
 							DeleteAndSpawnRamp (ShownRamp);
 						}
-						zaus += 0.15f;
+						rowY += 0.15f;
 					}
 					if (i < 5) {
-						int pas = 5-i;
-						GUI.Box (new Rect(0, Screen.height*zaus, x, x*pas), "");
+						int emptySlots = 5-i;
+						GUI.Box (new Rect(0, Screen.height*rowY, buttonSize, buttonSize*emptySlots), "");
 					}
 					
 					GUI.EndScrollView ();
@@ -756,55 +748,55 @@ public partial class CreateCostumMapScript: MonoBehaviour
 					
 					scrollPosition = GUI.BeginScrollView (new Rect (Screen.height*0.15f, Screen.height*0.24f, Screen.height*0.22f, Screen.height*0.75f), scrollPosition, new Rect (0, 0, Screen.height*0.15f, Screen.height*0.15f*SurroundingsPics.Length));
 					for (int i = 0; i < SurroundingsPics.Length; i++) {
-						if (GUI.Button (new Rect(0, Screen.height*zaus, x, x), SurroundingsPics[i])) {
+						if (GUI.Button (new Rect(0, Screen.height*rowY, buttonSize, buttonSize), SurroundingsPics[i])) {
 							CurrentSur = i;
 							ChangeSkybox(CurrentSur);
 							DeleteAndSpawnTerrain (CurrentSur);
 							ChangeLightColor(CurrentSur);
 						}
-						zaus += 0.15f;
+						rowY += 0.15f;
 					}
 					GUI.EndScrollView ();
 				}
 				
 				if (NewStage == 5) {
 					
-					zaus = 0.24f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), ParkSizePics[0])) {
+					rowY = 0.24f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), ParkSizePics[0])) {
 						CurrentPark = 0;
 						DeleteAndSpawnPark(CurrentPark, ParkInside);
 					}
-					zaus += 0.15f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), ParkSizePics[1])) {
+					rowY += 0.15f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), ParkSizePics[1])) {
 						CurrentPark = 1;
 						DeleteAndSpawnPark(CurrentPark, ParkInside);
 					}
-					zaus += 0.15f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), ParkSizePics[2])) {
+					rowY += 0.15f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), ParkSizePics[2])) {
 						CurrentPark = 2;
 						DeleteAndSpawnPark(CurrentPark, ParkInside);
 					}
-					zaus += 0.15f;
-					GUI.Box(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x*2), "");
+					rowY += 0.15f;
+					GUI.Box(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize*2), "");
 				}
 				if (NewStage == 6) {
-					zaus = 0.24f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), RampMaterialPics[0])) {
+					rowY = 0.24f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), RampMaterialPics[0])) {
 						CurrentRampMat = 0;
 						ChangeRampMat(CurrentRampMat);
 					}
-					zaus += 0.15f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), RampMaterialPics[1])) {
+					rowY += 0.15f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), RampMaterialPics[1])) {
 						CurrentRampMat = 1;
 						ChangeRampMat(CurrentRampMat);
 					}
-					zaus += 0.15f;
-					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x), RampMaterialPics[2])) {
+					rowY += 0.15f;
+					if (GUI.Button(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize), RampMaterialPics[2])) {
 						CurrentRampMat = 2;
 						ChangeRampMat(CurrentRampMat);
 					}
-					zaus += 0.15f;
-					GUI.Box(new Rect(Screen.height*0.15f, Screen.height*zaus, x, x*2), "");
+					rowY += 0.15f;
+					GUI.Box(new Rect(Screen.height*0.15f, Screen.height*rowY, buttonSize, buttonSize*2), "");
 				}
 			}
 			
